@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class YouyouBall : PlayerAttackFather
+{
+  /// <summary>
+  /// Once liveTime reads 0.5 or less this latches false, and destruction then spawns no explosion.
+  /// </summary>
+  bool yes = true;
+  private void Update()
+  {
+    if (liveTime <= .5f)
+    {
+      yes = false;
+    }
+    DestoryTimeLive();
+  }
+  private void OnTriggerEnter2D(Collider2D collision)
+  {
+    Attack(collision, true);
+  }
+  private void OnDestroy()
+  {
+    if (yes)
+    {
+      GameObject a = Instantiate(Resources.Load("Particel/Boom") as GameObject, transform);
+      // Unparenting lets the explosion outlive the ball that spawned it.
+      a.transform.parent = null;
+      a.GetComponent<Boom>().hurt = Hurt;
+    }
+  }
+}
+public class YouyouSkOne : MonoBehaviour
+{
+  public ManagerFather roomManager;
+  public float timer = 5;
+  public YouyouSkOne(ManagerFather roomManager)
+  {
+    this.roomManager = roomManager;
+  }
+  private void Start()
+  {
+    // While this decoy lives, enemies aim at its transform. OnDestroy hands targeting back to the
+    // player.
+    roomManager.ChangeEnemyAttackTra(transform);
+  }
+  private void Update()
+  {
+    timer -= Time.deltaTime;
+    if (timer <= 0)
+    {
+      Destroy(gameObject);
+    }
+  }
+  private void OnDestroy()
+  {
+    roomManager.ChangeEnemyAttackTra(roomManager.player.transform);
+    // The decoy always ends in a large explosion, whether its timer ran out or it was destroyed
+    // early.
+    GameObject a = Instantiate(Resources.Load("Particel/BigBoom") as GameObject, transform);
+    a.transform.parent = null;
+    a.GetComponent<Boom>().hurt = roomManager.player.AttackHurt(2f);
+  }
+}
