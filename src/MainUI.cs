@@ -23,9 +23,11 @@ public class MainUI : MonoBehaviour
     }
     void ButtonList()
     {
-        // Buttons must hold at least 13 entries; index 2 is never bound here.
+        // Buttons must hold at least 13 entries.
         Buttons[0].onClick.AddListener(delegate { SetPanel(); });
         Buttons[1].onClick.AddListener(delegate { ActivePanel(); });
+        //图鉴与记录
+        Buttons[2].onClick.AddListener(delegate { RankingPanel(); });
         //商店
         Buttons[3].onClick.AddListener(delegate { MarketPanel(); });
         //装备
@@ -107,6 +109,7 @@ public class MainUI : MonoBehaviour
     void TrainPanel()
     {
         GameManager.instance.Play(0,0,1,false);
+        GameManager.SceneIndex = SceneIndex.训练模式;
         // Progress is saved before the scene change, because this menu is torn down by the load.
         MainSave();
         StartCoroutine(GameManager.instance.LoadLevel("Train"));

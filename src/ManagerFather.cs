@@ -78,7 +78,7 @@ public class ManagerFather : MonoBehaviour
         // Picks a prefab "Room/room0" up to room(maxRoom-1); Random.Range with ints excludes the
         // upper bound.
         roomScene = Instantiate(Resources.Load("Room/room" + Random.Range(0, GameManager.instance.maxRoom).ToString()) as GameObject, transform);
-        roomScene.transform.Find("EnemyManager").gameObject.AddComponent<EnemyManager>();
+        enemyManager = roomScene.transform.Find("EnemyManager").gameObject.AddComponent<EnemyManager>();
         // The spawn point lives in the new room prefab, so LastSet waits 0.1 s for it to exist
         // before looking it up by name.
         StartCoroutine(Last());
