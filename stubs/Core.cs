@@ -10,7 +10,8 @@ namespace UnityEngine
     public class Object
     {
         [NonSerialized] internal bool destroyed;
-        public string name;
+        string _name;
+        public virtual string name { get => _name; set => _name = value; }
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b);
@@ -127,7 +128,8 @@ namespace UnityEngine
     public class Component : Object
     {
         [NonSerialized] internal GameObject go;
-        public GameObject gameObject { get => go; internal set { go = value; name = value.name; } }
+        public GameObject gameObject { get => go; internal set => go = value; }
+        public override string name { get => go.name; set => go.name = value; }
         public Transform transform => go.transform;
         public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
