@@ -34,6 +34,7 @@ namespace UnityEngine
         /// <summary>Clears every object, queue and clock, for a fresh start in the same process.</summary>
         public static void Reset()
         {
+            foreach (Transform r in roots.ToList()) DestroyNow(r.gameObject);
             roots.Clear(); behaviours.Clear(); startQueue.Clear(); coroutines.Clear();
             destroyQueue.Clear(); invokes.Clear(); Errors.Clear();
             SceneManager.pending.Clear(); SceneManager.scenes.Clear(); Resources.assets.Clear();

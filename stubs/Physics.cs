@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): plain 2D physics. Bodies fall and move by
 // velocity, land on solid colliders, and overlapping colliders get trigger or collision messages.
-// Colliders are axis-aligned boxes or circles; there is no rotation, friction or joint.
+// Colliders are axis-aligned boxes or circles; there is no rotation or joint, and friction only
+// slows a body resting on a solid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,15 +130,17 @@ namespace UnityEngine
                 rb.force = Vector2.zero;
                 t.position += (Vector3)(rb.velocity * dt);
                 if (rb.velocity.y > 0) continue;
-                foreach (Collider2D own in rb.gameObject.components.OfType<Collider2D>().Where(c => c.enabled && !c.isTrigger && c.Radius < 0))
+                foreach (Collider2D own in rb.gameObject.components.OfType<Collider2D>().Where(c => c.enabled && !c.isTrigger))
                     foreach (Collider2D s in solids)
                     {
                         if (ignored.Contains((rb.gameObject.layer, s.gameObject.layer)) || s.Radius >= 0 || !own.Overlaps(s)) continue;
-                        float top = s.Center.y + s.Extents.y, bottom = own.Center.y - own.Extents.y;
+                        float top = s.Center.y + s.Extents.y, bottom = own.Center.y - (own.Radius >= 0 ? own.Radius : own.Extents.y);
                         // Only a body whose feet were above the top before this step lands on it.
                         if (bottom - rb.velocity.y * dt < top - 0.05f) continue;
                         t.position += new Vector3(0, top - bottom, 0);
-                        rb.velocity = new Vector2(rb.velocity.x, 0);
+                        // A body resting on a solid slows down as under the default friction of 0.4.
+                        float slow = Math.Min(Math.Abs(rb.velocity.x), 0.4f * Math.Abs(gravity.y) * dt);
+                        rb.velocity = new Vector2(rb.velocity.x - Math.Sign(rb.velocity.x) * slow, 0);
                     }
             }
 
