@@ -124,6 +124,8 @@ public static class Commands
                 break;
             default: Out("unknown command: " + a[0]); break;
         }
+        // A player's action takes a frame, as a click or a drag does in the engine.
+        if (Array.IndexOf(new[] { "click", "toggle", "slide", "choose", "drag", "release", "call" }, a[0]) >= 0) Engine.Step();
     }
 
     static object Component(GameObject g, string type) =>

@@ -34,7 +34,7 @@ public sealed class Game : IDisposable
     public Game ToMenu()
     {
         Do("wait 1", "click Canvas/GoButton", "wait 1");
-        while (GameObject.Find("Canvas/GuidePanel") != null) Do("key Space");
+        while (GameObject.Find("Canvas/GuidePanel(Clone)") != null) Do("key Space");
         return this;
     }
 
@@ -45,7 +45,7 @@ public sealed class Game : IDisposable
 
     public void Dispose()
     {
-        Assert.Empty(Engine.Errors);
+        Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
         Engine.LogHandler = Console.WriteLine;
     }
 }
