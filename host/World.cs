@@ -232,8 +232,8 @@ public static class World
                     Box(Obj("turn", back.transform), 0.6f, 0.6f, true).gameObject.AddComponent<ZhanboSkTwo>();
                     GameObject mountain = Obj("Mountion");
                     Body(mountain);
-                    Box(mountain, 4, 2, true);
-                    Box(Obj("body", mountain.transform), 4, 2, true);
+                    Box(mountain, 4, 1.4f, true);
+                    Box(Obj("body", mountain.transform), 4, 1.4f, true);
                     mountain.AddComponent<Mountion>();
                     GameObject rock = Ball("ZhanboBall3", typeof(ZhanboSkThree), 1);
                     rock.GetComponent<ZhanboSkThree>().mountion = mountain;

@@ -55,18 +55,20 @@ namespace UnityEngine
                 return null;
             }
         }
+        /// <summary>Touching counts (within a skin of 0.01), so a body resting on a solid is in contact with it.</summary>
         internal bool Overlaps(Collider2D o)
         {
-            if (Radius >= 0 && o.Radius >= 0) return (Center - o.Center).magnitude < Radius + o.Radius;
+            const float skin = 0.01f;
+            if (Radius >= 0 && o.Radius >= 0) return (Center - o.Center).magnitude < Radius + o.Radius + skin;
             if (Radius >= 0) return o.Overlaps(this);
             Vector2 c = Center, e = Extents, oc = o.Center;
             if (o.Radius >= 0)
             {
                 float dx = Math.Max(Math.Abs(oc.x - c.x) - e.x, 0), dy = Math.Max(Math.Abs(oc.y - c.y) - e.y, 0);
-                return dx * dx + dy * dy < o.Radius * o.Radius;
+                return dx * dx + dy * dy < (o.Radius + skin) * (o.Radius + skin);
             }
             Vector2 oe = o.Extents;
-            return Math.Abs(c.x - oc.x) < e.x + oe.x && Math.Abs(c.y - oc.y) < e.y + oe.y;
+            return Math.Abs(c.x - oc.x) < e.x + oe.x + skin && Math.Abs(c.y - oc.y) < e.y + oe.y + skin;
         }
         internal bool OverlapsBox(Vector2 center, Vector2 half) =>
             Radius >= 0
@@ -91,7 +93,7 @@ namespace UnityEngine
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
         static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
-        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        static HashSet<(Collider2D, Collider2D, bool)> contacts = new HashSet<(Collider2D, Collider2D, bool)>();
 
         internal static void Reset() { ignored.Clear(); contacts.Clear(); }
         public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
@@ -135,8 +137,9 @@ namespace UnityEngine
                     {
                         if (ignored.Contains((rb.gameObject.layer, s.gameObject.layer)) || s.Radius >= 0 || !own.Overlaps(s)) continue;
                         float top = s.Center.y + s.Extents.y, bottom = own.Center.y - (own.Radius >= 0 ? own.Radius : own.Extents.y);
-                        // Only a body whose feet were above the top before this step lands on it.
-                        if (bottom - rb.velocity.y * dt < top - 0.05f) continue;
+                        // Only a body whose feet were above the top before this step (or that turned
+                        // solid within one step's fall of it) lands on it.
+                        if (bottom - 2 * rb.velocity.y * dt < top - 0.05f) continue;
                         t.position += new Vector3(0, top - bottom, 0);
                         // A body resting on a solid slows down as under the default friction of 0.4.
                         float slow = Math.Min(Math.Abs(rb.velocity.x), 0.4f * Math.Abs(gravity.y) * dt);
@@ -145,7 +148,7 @@ namespace UnityEngine
             }
 
             all = Colliders();
-            var now = new HashSet<(Collider2D, Collider2D)>();
+            var now = new HashSet<(Collider2D, Collider2D, bool)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
@@ -153,12 +156,12 @@ namespace UnityEngine
                     Rigidbody2D ra = a.Body, rbb = b.Body;
                     if (ra == null && rbb == null || ra == rbb) continue;
                     if (ignored.Contains((a.gameObject.layer, b.gameObject.layer)) || !a.Overlaps(b)) continue;
-                    now.Add((a, b));
+                    now.Add((a, b, a.isTrigger || b.isTrigger));
                 }
-            foreach (var (a, b) in now)
+            foreach (var (a, b, trigger) in now)
             {
-                bool enter = !contacts.Contains((a, b));
-                if (a.isTrigger || b.isTrigger)
+                bool enter = !contacts.Contains((a, b, trigger));
+                if (trigger)
                 {
                     string m = enter ? "OnTriggerEnter2D" : "OnTriggerStay2D";
                     Engine.Send(a.gameObject, m, b);
