@@ -103,8 +103,8 @@ public static class World
 
     static void Prefabs()
     {
-        Particles();
-        Heroes_();
+        Assets();
+        HeroPrefabs();
         Enemies();
         Bosses();
         Rooms();
@@ -128,7 +128,7 @@ public static class World
         return Prefab(path, g);
     }
 
-    static void Particles()
+    static void Assets()
     {
         BoomPrefab("Particel/Boom", 1.5f);
         BoomPrefab("Particel/BigBoom", 3);
@@ -198,7 +198,7 @@ public static class World
         return g;
     }
 
-    static void Heroes_()
+    static void HeroPrefabs()
     {
         GameObject shadow = Obj("shadow");
         Sprite(shadow);
