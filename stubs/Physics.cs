@@ -118,7 +118,8 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider2D> all = Colliders();
-            var solids = all.Where(c => !c.isTrigger && c.Body == null).ToList();
+            Dictionary<Collider2D, Rigidbody2D> body = all.ToDictionary(c => c, c => c.Body);
+            var solids = all.Where(c => !c.isTrigger && body[c] == null).ToList();
             foreach (Rigidbody2D rb in Engine.SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
             {
                 Transform t = rb.transform;
@@ -147,13 +148,12 @@ namespace UnityEngine
                     }
             }
 
-            all = Colliders();
             var now = new HashSet<(Collider2D, Collider2D, bool)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider2D a = all[i], b = all[j];
-                    Rigidbody2D ra = a.Body, rbb = b.Body;
+                    Rigidbody2D ra = body[a], rbb = body[b];
                     if (ra == null && rbb == null || ra == rbb) continue;
                     if (ignored.Contains((a.gameObject.layer, b.gameObject.layer)) || !a.Overlaps(b)) continue;
                     now.Add((a, b, a.isTrigger || b.isTrigger));
