@@ -231,6 +231,7 @@ public static class World
                     GameObject back = Ball("ZhanboBall2", typeof(PlayerBall));
                     Box(Obj("turn", back.transform), 0.6f, 0.6f, true).gameObject.AddComponent<ZhanboSkTwo>();
                     GameObject mountain = Obj("Mountion");
+                    mountain.layer = Ground;
                     Body(mountain);
                     Box(mountain, 4, 1.4f, true);
                     Box(Obj("body", mountain.transform), 4, 1.4f, true);
@@ -379,14 +380,16 @@ public static class World
             Transform room = Obj("room" + n).transform;
             Solid("ground", room, 0, -0.5f, 60, 1, Ground);
             Solid("floor", room, 0, -0.6f, 60, 1, Floor);
-            Solid("platform", room, 5, 1.75f, 6, 0.5f, Ground);
+            // Bodies up to 2 tall fit under the platform; a double jump reaches its top.
+            Solid("platform", room, 10, 3.25f, 6, 0.5f, Ground);
             Solid("wallLeft", room, -15, 5, 1, 20, Wall, "Wall");
             Solid("wallRight", room, 15, 5, 1, 20, Wall, "Wall");
+            Solid("ceiling", room, 0, 14.5f, 29, 1, Wall, "Wall");
             Obj("playerPoint", room, 0, 1);
             Transform em = Obj("EnemyManager", room).transform;
             Obj("point1", em, -8, 1.5f);
             Obj("point2", em, 8, 1.5f);
-            Obj("point3", em, 4, 3.5f);
+            Obj("point3", em, 10, 4.5f);
             switch (n)
             {
                 case 1: Trigger("Boom", room, 3, 0.5f, 2, 2).With<Boom>(b => b.hurt = 20); break;
@@ -399,7 +402,7 @@ public static class World
                     totem.With<CircleCollider2D>(c => { c.radius = 0.5f; c.isTrigger = true; });
                     totem.AddComponent<Totem>();
                     break;
-                case 5: Trigger("Wind", room, 6, 1, 2, 4).AddComponent<Wind>(); break;
+                case 5: Trigger("Wind", room, -6, 1, 2, 4).AddComponent<Wind>(); break;
             }
             Prefab("Room/room" + n, room.gameObject);
         }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity's code): plain 2D physics. Bodies fall and move by
-// velocity, land on solid colliders, and overlapping colliders get trigger or collision messages.
-// Colliders are axis-aligned boxes or circles; there is no rotation or joint, and friction only
-// slows a body resting on a solid.
+// velocity, land on solid colliders, are pushed out of their sides and undersides, and overlapping
+// colliders get trigger or collision messages. Colliders are axis-aligned boxes or circles; there
+// is no rotation or joint, bodies do not push each other, and friction only slows a body resting
+// on a solid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -114,12 +115,15 @@ namespace UnityEngine
                 ? (c.Center - point).magnitude < c.Radius + radius
                 : Math.Pow(Math.Max(Math.Abs(point.x - c.Center.x) - c.Extents.x, 0), 2) + Math.Pow(Math.Max(Math.Abs(point.y - c.Center.y) - c.Extents.y, 0), 2) < radius * radius)).ToArray();
 
-        /// <summary>One fixed step: move bodies, land them on solid colliders, then send contact messages.</summary>
+        /// <summary>One fixed step: move bodies, land them on solid colliders or push them out of their
+        /// sides, then send contact messages.</summary>
         internal static void Step(float dt)
         {
             List<Collider2D> all = Colliders();
             Dictionary<Collider2D, Rigidbody2D> body = all.ToDictionary(c => c, c => c.Body);
-            var solids = all.Where(c => !c.isTrigger && body[c] == null).ToList();
+            // Colliders without a body are solid, and so is a body's collider on the Ground layer.
+            int ground = LayerMask.NameToLayer("Ground");
+            var solids = all.Where(c => !c.isTrigger && (body[c] == null || c.gameObject.layer == ground)).ToList();
             foreach (Rigidbody2D rb in Engine.SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
             {
                 Transform t = rb.transform;
@@ -132,19 +136,36 @@ namespace UnityEngine
                 rb.velocity += gravity * rb.gravityScale * dt + rb.force / rb.mass * dt;
                 rb.force = Vector2.zero;
                 t.position += (Vector3)(rb.velocity * dt);
-                if (rb.velocity.y > 0) continue;
                 foreach (Collider2D own in rb.gameObject.components.OfType<Collider2D>().Where(c => c.enabled && !c.isTrigger))
                     foreach (Collider2D s in solids)
                     {
-                        if (ignored.Contains((rb.gameObject.layer, s.gameObject.layer)) || s.Radius >= 0 || !own.Overlaps(s)) continue;
-                        float top = s.Center.y + s.Extents.y, bottom = own.Center.y - (own.Radius >= 0 ? own.Radius : own.Extents.y);
-                        // Only a body whose feet were above the top before this step (or that turned
+                        if (body[s] == rb || ignored.Contains((rb.gameObject.layer, s.gameObject.layer)) || s.Radius >= 0 || !own.Overlaps(s)) continue;
+                        Vector2 half = own.Radius >= 0 ? new Vector2(own.Radius, own.Radius) : own.Extents;
+                        float top = s.Center.y + s.Extents.y, bottom = own.Center.y - half.y;
+                        // A falling body whose feet were above the top before this step (or that turned
                         // solid within one step's fall of it) lands on it.
-                        if (bottom - 2 * rb.velocity.y * dt < top - 0.05f) continue;
-                        t.position += new Vector3(0, top - bottom, 0);
-                        // A body resting on a solid slows down as under the default friction of 0.4.
-                        float slow = Math.Min(Math.Abs(rb.velocity.x), 0.4f * Math.Abs(gravity.y) * dt);
-                        rb.velocity = new Vector2(rb.velocity.x - Math.Sign(rb.velocity.x) * slow, 0);
+                        if (rb.velocity.y <= 0 && bottom - 2 * rb.velocity.y * dt >= top - 0.05f)
+                        {
+                            t.position += new Vector3(0, top - bottom, 0);
+                            // A body resting on a solid slows down as under the default friction of 0.4.
+                            float slow = Math.Min(Math.Abs(rb.velocity.x), 0.4f * Math.Abs(gravity.y) * dt);
+                            rb.velocity = new Vector2(rb.velocity.x - Math.Sign(rb.velocity.x) * slow, 0);
+                            continue;
+                        }
+                        // Otherwise it is pushed out along the shallower axis and stops moving into the solid.
+                        Vector2 d = own.Center - s.Center;
+                        float px = half.x + s.Extents.x - Math.Abs(d.x), py = half.y + s.Extents.y - Math.Abs(d.y);
+                        if (px <= 0.001f || py <= 0.001f) continue;
+                        if (px < py)
+                        {
+                            t.position += new Vector3(Math.Sign(d.x) * px, 0, 0);
+                            if (rb.velocity.x * d.x < 0) rb.velocity = new Vector2(0, rb.velocity.y);
+                        }
+                        else
+                        {
+                            t.position += new Vector3(0, Math.Sign(d.y) * py, 0);
+                            if (rb.velocity.y * d.y < 0) rb.velocity = new Vector2(rb.velocity.x, 0);
+                        }
                     }
             }
 

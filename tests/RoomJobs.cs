@@ -146,10 +146,17 @@ public class RoomJobs
         Assert.True(p.transform.position.y > once + 1);
         g.Do("wait 2");
         Assert.True(p.isGround);
+        // Walking into the left wall stops the hero there.
+        g.Do("drag Canvas/Joystick -100 0", "wait 3");
+        Assert.InRange(p.transform.position.x, -14.15f, -14.05f);
+        // A double jump on the run lands on the platform, and a drop goes back through it.
+        g.Do("drag Canvas/Joystick 100 0", "wait 3.2", "call Canvas FightPanel.UpButton", "wait 0.2", "call Canvas FightPanel.UpButton", "wait 1.2", "release Canvas/Joystick", "wait 0.5");
+        Assert.Equal(4.5f, p.transform.position.y, 2);
         g.Do("call Canvas FightPanel.FallBtn", "wait 0.3");
         Assert.Equal(0, p.gameObject.layer);
         g.Do("wait 0.5");
         Assert.Equal(World.PlayerBody, p.gameObject.layer);
+        Assert.Equal(1f, p.transform.position.y, 2);
         p.blue = 40;
         g.Do("call Canvas FightPanel.SkillThreeButton");
         Assert.Equal(5, p.blue);
@@ -161,7 +168,7 @@ public class RoomJobs
         Assert.InRange(Game.Find<Image>("Canvas/TreasureButton/cdImage").fillAmount, 0.95f, 0.98f);
         Assert.Equal(5 + 11, p.roit);
         Vector3 cam = GameObject.Find("Main Camera").transform.position;
-        Assert.True(cam.x < -1);
+        Assert.True(cam.x > 1);
     }
 
     [Fact]
@@ -247,6 +254,14 @@ public class RoomJobs
         int hp = e.health;
         ((EnemyFather)e).Hit(10, p.transform, 0, 0, 0);
         Assert.True(e.health < hp);
+        // Knocked back again and again, a minion stays inside the room's walls and ceiling.
+        for (int i = 0; i < 20; i++)
+        {
+            ((EnemyFather)e).Hit(1, p.transform, 300, 100, 0);
+            g.Do("wait 0.3");
+            Assert.InRange(e.transform.position.x, -14.5f, 14.5f);
+            Assert.InRange(e.transform.position.y, 0.7f, 13.2f);
+        }
         Kill(g, e);
         Assert.Contains(Engine.SceneObjects(), o => GameManager.vars.Prop.Any(x => x.name + "(Clone)" == o.name));
         Assert.Equal(1, Game.Room.killNum);
@@ -269,6 +284,13 @@ public class RoomJobs
         Assert.True(resisted);
         Assert.Equal(hp, boss.health);
         Assert.Contains("抵抗", FloatingTexts);
+        // Through its attack cycle the boss stays inside the room's walls and ceiling.
+        for (int i = 0; i < 100; i++)
+        {
+            g.Do("wait 0.1");
+            Assert.InRange(boss.transform.position.x, -14.5f, 14.5f);
+            Assert.InRange(boss.transform.position.y, 0.7f, 13.2f);
+        }
         boss.Dizzy(2);
         boss.Hit(50, boss.transform, 0, 0, 2);
         Assert.Equal(hp - 50, boss.health);
@@ -337,7 +359,7 @@ public class RoomJobs
                 Assert.Equal(8, totem.GetComponent<Rigidbody2D>().gravityScale);
                 Assert.True(Mathf.Abs(totem.transform.position.x - 2) > 1);
                 break;
-            case 5: g.Do("drag Canvas/Joystick 100 0", "wait 1.2"); Assert.True(p.transform.position.y > 2.5f); break;
+            case 5: g.Do("drag Canvas/Joystick -100 0", "wait 1.2"); Assert.True(p.transform.position.y > 2.5f); break;
         }
     }
 
@@ -352,6 +374,13 @@ public class RoomJobs
         Assert.False(m.groundColl.isTrigger);
         Assert.False(m.bodyColl.isTrigger);
         Assert.InRange(m.transform.position.y, 0.55f, 0.75f);
+        // Stopped by its side, the hero jumps onto the fallen mountain and stays on top.
+        PlayerFather p = Game.Room.player;
+        g.Do("drag Canvas/Joystick 100 0", "wait 1");
+        Assert.Equal(m.transform.position.x - 2.4f, p.transform.position.x, 2);
+        g.Do("call Canvas FightPanel.UpButton", "wait 1", "release Canvas/Joystick", "wait 2");
+        Assert.Equal(2.4f, p.transform.position.y, 2);
+        Assert.InRange(p.transform.position.x, m.transform.position.x - 2.4f, m.transform.position.x + 2.4f);
     }
 
     [Fact]
