@@ -3,6 +3,7 @@ using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -64,7 +65,8 @@ public static class Commands
 
     public static void Execute(string line)
     {
-        string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        // Words are split on spaces; a quoted word may hold spaces ("Main Camera").
+        string[] a = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
         if (a.Length == 0 || a[0].StartsWith("#")) return;
         switch (a[0])
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DragonBones;
 using TMPro;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,6 +19,15 @@ public static class World
     static readonly Type[] heroTypes = { null, typeof(Excavator), typeof(PlayerBall), typeof(PlayerBall), typeof(GaliSkOne), typeof(YifeiSkThree), typeof(XiaoxianBall), typeof(GaliSkTwo), typeof(PlayerBall), typeof(XiaoxianBall), typeof(PlayerBall) };
     static readonly Type[] minions = { typeof(EnemyDumplings), typeof(EnemyPillow), typeof(EnemyPen), typeof(EnemyShoes), typeof(EnemyPumpkin), typeof(EnemyBoomPepper), typeof(EnemyBeer), typeof(EnemyComputer), typeof(EnemyGhost) };
     static GameObject[] poolPrefabs;
+    /// <summary>The main menu's buttons in MainUI's order: centre and size on a 1920x1080 canvas.</summary>
+    static readonly (string name, float x, float y, float w, float h)[] menu =
+    {
+        ("SetButton", 880, 480, 100, 100), ("ActiveButton", 760, 480, 100, 100), ("RankingButton", 640, 480, 100, 100),
+        ("MarketButton", -860, 300, 140, 120), ("FigureButton", -860, 20, 140, 120), ("DrinkButton", -860, 160, 140, 120),
+        ("TreasureButton", -860, -260, 140, 120), ("TaskButton", -860, -400, 140, 120), ("ChooseButton", 600, -380, 240, 160),
+        ("UnilimitedButton", 300, -380, 240, 160), ("TrainButton", 0, -380, 240, 160), ("ChallengeButton", -300, -380, 240, 160),
+        ("BagButton", -860, -120, 140, 120),
+    };
     public const int Ground = 8, PlayerBody = 9, EnemyBody = 10, PropLayer = 11, Floor = 12, Trap = 13, Wall = 15;
 
     /// <summary>Resets the engine, fills the layer table, registers scenes and prefabs and loads the first scene.</summary>
@@ -78,6 +88,12 @@ public static class World
         return b;
     }
     static Toggle Tog(string name, Transform parent) => UI(name, parent).With<Toggle>();
+    /// <summary>Toggles "Toggle0".. in one group under parent, each wired as the inspector would.</summary>
+    static Toggle[] Radio(Transform parent, int n, Action<Toggle, int> wire)
+    {
+        ToggleGroup group = parent.gameObject.With<ToggleGroup>();
+        return Enumerable.Range(0, n).Select(i => { Toggle tog = Tog("Toggle" + i, parent); tog.group = group; wire(tog, i); return tog; }).ToArray();
+    }
     static BoxCollider2D Box(GameObject g, float w, float h, bool trigger = false, float ox = 0, float oy = 0) =>
         g.With<BoxCollider2D>(c => { c.size = new Vector2(w, h); c.isTrigger = trigger; c.offset = new Vector2(ox, oy); });
     static Rigidbody2D Body(GameObject g, float gravity = 1) => g.With<Rigidbody2D>(r => r.gravityScale = gravity);
@@ -221,7 +237,12 @@ public static class World
             if (heroTypes[h] != null) balls.Add(Ball(Heroes[h] + "Ball", heroTypes[h], heroTypes[h] == typeof(PlayerBall) || heroTypes[h] == typeof(Excavator) ? -1 : heroTypes[h] == typeof(GaliSkOne) || heroTypes[h] == typeof(YifeiSkThree) ? 0 : 1));
             switch (Heroes[h])
             {
-                case "Dali": balls[0].transform.localScale = new Vector3(0.8f, 0.8f, 1); balls[0].GetComponent<Excavator>().au = Clip("excavator"); break;
+                case "Dali":
+                    balls[0].transform.localScale = new Vector3(0.8f, 0.8f, 1);
+                    balls[0].GetComponent<Excavator>().au = Clip("excavator");
+                    // Driven along y -0.8, its box reaches the bodies standing on the floor.
+                    balls[0].GetComponent<BoxCollider2D>().size = new Vector2(4, 4);
+                    break;
                 case "Yida": balls.Add(Ball("YidaBall2", typeof(PlayerBall))); break;
                 case "Gali":
                     balls.Add(Ball("GaliBall2", typeof(GaliSkTwo), 1));
@@ -429,18 +450,23 @@ public static class World
             UI("playerImage", info).AddComponent<Image>();
             Label("infoText", info);
             Label("dataText", info);
-            f.btn_choose = Enumerable.Range(0, 11).Select(i => Tog("Toggle" + i, t)).ToArray();
+            f.btn_choose = Radio(t, 11, (tog, i) => UnityEventTools.AddIntPersistentListener(tog.onValueChanged, f.FigurePlayer, i));
         });
         Panel<DrinkUI>("DrinkUI", t => new[] { Btn("close", t).gameObject }, (d, t) => { d.drinkText = Label("drinkText", t); d.drinkImage = UI("drinkImage", t).With<Image>(); });
         Panel<TreasureUI>("TreasureUI", t => new[] { Btn("close", t).gameObject }, (u, t) =>
         {
             Label("TreasureInformationText", UI("informationPanel", t).transform);
-            u.btn = Enumerable.Range(0, 7).Select(i => Tog("Toggle" + i, t)).ToArray();
+            u.btn = Radio(t, 7, (tog, i) =>
+            {
+                if (i == 0) UnityEventTools.AddVoidPersistentListener(tog.onValueChanged, u.NullButtonClick);
+                else UnityEventTools.AddIntPersistentListener(tog.onValueChanged, u.ButtonClick, i - 1);
+            });
         });
         Panel<TaskUI>("TaskUI", t => new[] { Btn("close", t).gameObject }, (u, t) =>
         {
             u.taskText = Label("taskText", t);
             u.acceptBtn = Btn("acceptButton", t);
+            UnityEventTools.AddVoidPersistentListener(u.acceptBtn.onClick, u.AcceptTask);
             u.acceptBtnText = Label("Text", u.acceptBtn.transform);
         });
         Panel<ChooseUI>("ChooseUI", t => new[] { Btn("close", t).gameObject });
@@ -461,11 +487,19 @@ public static class World
             (b, t) => t.gameObject.AddComponent<NotTimeScale>());
 
         GameObject guide = UI("GuidePanel", null);
+        // Each step's target covers the menu buttons its line speaks of; the first and last cover the middle.
+        string[][] stepButtons = { new string[0], new[] { "TrainButton" }, new[] { "UnilimitedButton" }, new[] { "ChooseButton" }, new[] { "ChallengeButton" },
+            new[] { "MarketButton" }, new[] { "DrinkButton" }, new[] { "FigureButton" }, new[] { "BagButton" }, new[] { "TreasureButton" }, new[] { "TaskButton" },
+            new[] { "RankingButton", "ActiveButton", "SetButton" }, new string[0] };
         for (int i = 0; i < 13; i++)
         {
             GameObject step = UI("step" + i, guide.transform, false);
             RectTransform target = (RectTransform)UI("target", step.transform).transform;
-            target.sizeDelta = new Vector2(100, 60);
+            var covered = menu.Where(m => stepButtons[i].Contains(m.name)).DefaultIfEmpty(("", 0, 0, 400, 400)).ToArray();
+            Vector2 min = new Vector2(covered.Min(m => m.x - m.w / 2), covered.Min(m => m.y - m.h / 2));
+            Vector2 max = new Vector2(covered.Max(m => m.x + m.w / 2), covered.Max(m => m.y + m.h / 2));
+            target.localPosition = (min + max) / 2;
+            target.sizeDelta = max - min;
             step.With<GuideStep>(s => { s.target = target; s.guideType = (GuideType)(i % 2); s.translateType = TranslateType.Slow; s.scale = 2; });
         }
         RectTransform highlight = (RectTransform)UI("Highlight", guide.transform).transform;
@@ -523,8 +557,13 @@ public static class World
     {
         GameObject canvas = UI("Canvas", null);
         canvas.AddComponent<Canvas>();
-        string[] names = { "SetButton", "ActiveButton", "RankingButton", "MarketButton", "FigureButton", "DrinkButton", "TreasureButton", "TaskButton", "ChooseButton", "UnilimitedButton", "TrainButton", "ChallengeButton", "BagButton" };
-        Button[] buttons = names.Select(n => Btn(n, canvas.transform)).ToArray();
+        Button[] buttons = menu.Select(m =>
+        {
+            Button b = Btn(m.name, canvas.transform);
+            b.transform.localPosition = new Vector3(m.x, m.y);
+            ((RectTransform)b.transform).sizeDelta = new Vector2(m.w, m.h);
+            return b;
+        }).ToArray();
         GameObject getPanel = UI("GetPanel", canvas.transform, false);
         UI("panel", getPanel.transform);
         getPanel.AddComponent<Text>();
@@ -556,9 +595,9 @@ public static class World
         Transform c = canvas.transform;
         UI("Joystick", c, false).AddComponent<FloatingJoystick>();
         UI("MoveButtons", c, false);
-        foreach (string s in new[] { "One", "Two", "Three" })
-            Label("Text" + (s == "One" ? 1 : s == "Two" ? 2 : 3), Btn("Skill" + s + "Button", c).transform);
-        Btn("TreasureButton", c);
+        Button[] skillButtons = new[] { "One", "Two", "Three" }.Select(s => Btn("Skill" + s + "Button", c)).ToArray();
+        for (int i = 0; i < 3; i++) Label("Text" + (i + 1), skillButtons[i].transform);
+        Button treasureButton = Btn("TreasureButton", c);
         UI("cdImage", c.Find("TreasureButton")).With<Image>(i => i.fillAmount = 0);
         Label("ComboText", c);
         Label("StateText", c);
@@ -571,7 +610,11 @@ public static class World
         speak.AddComponent<SpeakUI>();
         canvas.AddComponent<RoomUI>();
         canvas.AddComponent<UIManager>();
-        canvas.AddComponent<FightPanel>();
+        FightPanel fight = canvas.AddComponent<FightPanel>();
+        skillButtons[0].onClick.AddListener(fight.SkillOneButton);
+        skillButtons[1].onClick.AddListener(fight.SkillTwoButton);
+        skillButtons[2].onClick.AddListener(fight.SkillThreeButton);
+        treasureButton.onClick.AddListener(fight.TreasureCD);
         GameObject bg = UI("SkillThreeBG", null);
         bg.AddComponent<Image>();
         bg.AddComponent<UnityEngine.Animation>();

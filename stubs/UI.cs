@@ -2,23 +2,56 @@
 // that hold values and fire their events, and an armature that records the animation it plays.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T>(T arg);
 
-    public class UnityEvent
+    /// <summary>
+    /// Calls wired in a scene or prefab (persistent, copied with it onto the copy's own objects) come
+    /// first; listeners added at run time are not copied.
+    /// </summary>
+    public abstract class UnityEventBase
+    {
+        readonly List<(Object target, MethodInfo method, object[] args)> persistent = new List<(Object, MethodInfo, object[])>();
+        internal void AddPersistent(Delegate call, object[] args) => persistent.Add(((Object)call.Target, call.Method, args));
+        protected void InvokePersistent(object[] dynamicArgs)
+        {
+            foreach (var (target, method, args) in persistent.ToArray()) method.Invoke(target, args ?? dynamicArgs);
+        }
+        internal UnityEventBase Copy(Func<Object, Object> remap)
+        {
+            var copy = (UnityEventBase)Activator.CreateInstance(GetType());
+            foreach (var (target, method, args) in persistent) copy.persistent.Add((remap(target), method, args));
+            return copy;
+        }
+    }
+    public class UnityEvent : UnityEventBase
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) => listeners.Add(a);
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+        public void Invoke() { InvokePersistent(new object[0]); foreach (UnityAction a in listeners.ToArray()) a(); }
     }
-    public class UnityEvent<T>
+    public class UnityEvent<T> : UnityEventBase
     {
         readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
         public void AddListener(UnityAction<T> a) => listeners.Add(a);
-        public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
+        public void Invoke(T arg) { InvokePersistent(new object[] { arg }); foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    using UnityEngine.Events;
+
+    /// <summary>How a scene or prefab builder wires a control, as the inspector does.</summary>
+    public static class UnityEventTools
+    {
+        public static void AddVoidPersistentListener(UnityEventBase e, UnityAction call) => e.AddPersistent(call, new object[0]);
+        public static void AddIntPersistentListener(UnityEventBase e, UnityAction<int> call, int argument) => e.AddPersistent(call, new object[] { argument });
     }
 }
 
@@ -43,7 +76,7 @@ namespace UnityEngine.UI
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
-        [NonSerialized] public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
         /// <summary>A click, as a pointer would give it: only on an active, interactable button.</summary>
         public bool Click()
         {
@@ -56,15 +89,30 @@ namespace UnityEngine.UI
     public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
-        [NonSerialized] public ToggleEvent onValueChanged = new ToggleEvent();
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        public ToggleGroup group;
         bool on;
-        public bool isOn { get => on; set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
+        /// <summary>Turning on a toggle of a group turns the group's other toggles off first.</summary>
+        public bool isOn
+        {
+            get => on;
+            set
+            {
+                if (on == value) return;
+                on = value;
+                if (on && group != null)
+                    foreach (Toggle other in Engine.SceneObjects().Select(g => g.GetComponent<Toggle>()).Where(t => t != null && t != this && t.group == group).ToList()) other.isOn = false;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
+
+    public class ToggleGroup : Behaviour { }
 
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }
-        [NonSerialized] public SliderEvent onValueChanged = new SliderEvent();
+        public SliderEvent onValueChanged = new SliderEvent();
         public float minValue = 0, maxValue = 1;
         float v;
         public float value { get => v; set { value = Mathf.Clamp(value, minValue, maxValue); if (v == value) return; v = value; onValueChanged.Invoke(value); } }
@@ -73,7 +121,7 @@ namespace UnityEngine.UI
     public class Dropdown : Selectable
     {
         public class DropdownEvent : UnityEvent<int> { }
-        [NonSerialized] public DropdownEvent onValueChanged = new DropdownEvent();
+        public DropdownEvent onValueChanged = new DropdownEvent();
         int v;
         public int value { get => v; set { if (v == value) return; v = value; onValueChanged.Invoke(value); } }
     }
@@ -101,7 +149,7 @@ namespace TMPro
     public class TextMeshProUGUI : UnityEngine.UI.Graphic { public string text = ""; }
     public class TMP_Dropdown : UnityEngine.UI.Selectable
     {
-        [NonSerialized] public UnityEngine.UI.Dropdown.DropdownEvent onValueChanged = new UnityEngine.UI.Dropdown.DropdownEvent();
+        public UnityEngine.UI.Dropdown.DropdownEvent onValueChanged = new UnityEngine.UI.Dropdown.DropdownEvent();
         int v;
         public int value { get => v; set { if (v == value) return; v = value; onValueChanged.Invoke(value); } }
     }

@@ -40,7 +40,13 @@ public class MenuJobs
             Assert.Equal(1, guide.currentStep);
             Assert.StartsWith("这里是训练模式", guide.guideText.text);
             Assert.False(Commands.Find("Canvas/GuidePanel(Clone)/step0").activeSelf);
-            for (int i = 1; i < 13; i++) g.Do("key Space");
+            // The highlight moves over the button each line speaks of.
+            Transform highlight = Commands.Find("Canvas/GuidePanel(Clone)/Highlight").transform;
+            g.Do("wait 1");
+            Assert.True((Commands.Find("Canvas/TrainButton").transform.position - highlight.position).magnitude < 0.01f);
+            g.Do("key Space", "wait 1");
+            Assert.True((Commands.Find("Canvas/UnilimitedButton").transform.position - highlight.position).magnitude < 0.01f);
+            for (int i = 2; i < 13; i++) g.Do("key Space");
             Assert.Null(GameObject.Find("Canvas/GuidePanel(Clone)"));
             dir = g.SaveDir;
         }
@@ -145,7 +151,7 @@ public class MenuJobs
             g.Do("click Canvas/MarketButton", "call Canvas/MarketUI MarketUI.Cargo2", "click Canvas/MarketUI/close", "wait 1");
             g.Do("click Canvas/FigureButton", "toggle Canvas/FigureUI/Toggle5 on");
             Assert.True(g.Logged("toggle not interactable"));
-            g.Do("toggle Canvas/FigureUI/Toggle2 on", "call Canvas/FigureUI FigureUI.FigurePlayer 2");
+            g.Do("toggle Canvas/FigureUI/Toggle2 on");
             Assert.Equal("Yida", Game.GM.Save.choosename);
             Assert.Contains("角色：猪益达", Game.Find<Text>("Canvas/FigureUI/informationPanel/dataText").text);
             dir = g.SaveDir;
@@ -179,9 +185,10 @@ public class MenuJobs
         g.Do("click Canvas/TreasureButton");
         Assert.True(Game.Find<TreasureUI>("Canvas/TreasureUI").btn[2].interactable);
         Assert.False(Game.Find<TreasureUI>("Canvas/TreasureUI").btn[3].interactable);
-        g.Do("call Canvas/TreasureUI TreasureUI.NullButtonClick", "call Canvas/TreasureUI TreasureUI.StrengthenByGoldButton");
+        g.Do("call Canvas/TreasureUI TreasureUI.StrengthenByGoldButton");
         Assert.True(g.Logged("强化了个寂寞"));
-        g.Do("call Canvas/TreasureUI TreasureUI.ButtonClick 1");
+        g.Do("toggle Canvas/TreasureUI/Toggle2 on");
+        Assert.False(Game.Find<Toggle>("Canvas/TreasureUI/Toggle0").isOn);
         Assert.Equal(1, Game.GM.Save.chooseTreasure);
         Assert.StartsWith("【爱情椅】", Game.Find<Text>("Canvas/TreasureUI/informationPanel/TreasureInformationText").text);
         Game.GM.Save.gold = 100;
@@ -202,7 +209,7 @@ public class MenuJobs
         g.Do("click Canvas/TaskButton", "call Canvas/TaskUI TaskUI.RefreshTask");
         Assert.Equal(0, Game.GM.Save.gold);
         TaskManager task = Game.Find<TaskManager>("StaticManager");
-        g.Do("call Canvas/TaskUI TaskUI.AcceptTask");
+        g.Do("click Canvas/TaskUI/acceptButton");
         Assert.Equal(1, task.isSuccessTask);
         Game.GM.Save.choosename = task.t_player;
         Game.GM.SetLevel(0, new[] { 1, 1, 12 }, true, false, System.Array.IndexOf(new[] { "PepperKing", "VirusKing", "ToothbrushKing", "Tiger", "Mouse", "Qiye" }, task.t_boss), 0, 0);
@@ -212,7 +219,7 @@ public class MenuJobs
         Assert.Equal(2, task.isSuccessTask);
         g.Do("call StaticManager GameManager.LoadLevel MainScene", "wait 1", "click Canvas/TaskButton");
         int gold = Game.GM.Save.gold, reward = task.t_gold;
-        g.Do("call Canvas/TaskUI TaskUI.AcceptTask");
+        g.Do("click Canvas/TaskUI/acceptButton");
         // Claiming pays the reward, then draws the next task for 10 gold.
         Assert.Equal(gold + reward - 10, Game.GM.Save.gold);
         Assert.Equal(0, task.isSuccessTask);

@@ -158,13 +158,13 @@ public class RoomJobs
         Assert.Equal(World.PlayerBody, p.gameObject.layer);
         Assert.Equal(1f, p.transform.position.y, 2);
         p.blue = 40;
-        g.Do("call Canvas FightPanel.SkillThreeButton");
+        g.Do("click Canvas/SkillThreeButton");
         Assert.Equal(5, p.blue);
         g.Do("wait 3");
         p.blue = 5;
-        g.Do("call Canvas FightPanel.SkillThreeButton");
+        g.Do("click Canvas/SkillThreeButton");
         Assert.Contains("能量不足", FloatingTexts);
-        g.Do("call Canvas FightPanel.TreasureCD", "wait 1");
+        g.Do("click Canvas/TreasureButton", "wait 1");
         Assert.InRange(Game.Find<Image>("Canvas/TreasureButton/cdImage").fillAmount, 0.95f, 0.98f);
         Assert.Equal(5 + 11, p.roit);
         Vector3 cam = GameObject.Find("Main Camera").transform.position;
@@ -181,6 +181,9 @@ public class RoomJobs
         p.Hit(1000, p.transform, 0, 0, true);
         Assert.Equal(p.health_max, p.health);
         Assert.False(p.Resurrection);
+        // The hit shakes the camera, read through the host's quoted path.
+        g.Do("get \"Main Camera\" CameraShakeEffect.shakeTime");
+        Assert.True(g.Logged("Main Camera CameraShakeEffect.shakeTime = 0.25"));
         foreach (string tag in new[] { "Gold", "Gear" })
         {
             GameObject prop = Object.Instantiate(GameManager.vars.Prop.First(x => x.tag == tag), p.transform.position, Quaternion.identity);
@@ -217,10 +220,14 @@ public class RoomJobs
         {
             p.blue = blue = 100;
             Face(p);
-            g.Do("call Canvas FightPanel." + buttons[i]);
+            int health = Alive.Sum(e => e.health);
+            // The attack has no button in the host; the skills are clicked.
+            g.Do(i == 0 ? "call Canvas FightPanel.AttackButton" : "click Canvas/" + buttons[i]);
             // Diaochan's first skill costs health and gives 100 energy, capped at the maximum.
             if (hero != 3 || i != 1) Assert.Equal(blue - costs[i], p.blue);
-            g.Do("wait 3");
+            // Dali's excavator drives along the floor from the room's far edge through the minions.
+            g.Do(i == 3 ? "wait 5" : "wait 3");
+            if (hero == 1 && i == 3) Assert.True(Alive.Sum(e => e.health) < health);
         }
         Assert.Contains(Game.Room.enemyManager.EnemyList, e => e == null || e.health < e.health_max);
     }
