@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 背包管理：on the bag panel, fills its slot grid with the owned equipment.
+/// The bag's manager: on the bag panel, fills its slot grid with the owned equipment.
 /// </summary>
 public class BagManager : MonoBehaviour
 {
@@ -27,18 +27,27 @@ public class BagManager : MonoBehaviour
         return equipData.GetOneById(id.ToString());
     }
 
+    static readonly Dictionary<int, Item> items = new Dictionary<int, Item>();
+
+    /// <summary>
+    /// One Item per id, so the equipped item and the one picked in the bag are the same object.
+    /// </summary>
     public static Item GetItem(int id)
     {
-        Item item = new Item();
-        item.id = id;
-        item.itemImage = Resources.Load<Sprite>("Icon/Equip/" + Row(id)["icon"]);
-        item.bagType = (BagType)int.Parse(Row(id)["type"]);
+        if (!items.TryGetValue(id, out Item item))
+        {
+            item = new Item();
+            item.id = id;
+            item.itemImage = Resources.Load<Sprite>("Icon/Equip/" + Row(id)["icon"]);
+            item.bagType = (BagType)int.Parse(Row(id)["type"]);
+            items[id] = item;
+        }
         RefreshInfo(item);
         return item;
     }
 
     /// <summary>
-    /// 刷新背包：one slot per owned item; a click picks it and shows its text.
+    /// Refreshes the bag: one slot per owned item; a click picks it and shows its text.
     /// </summary>
     public static void RefreshItem()
     {

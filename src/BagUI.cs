@@ -80,6 +80,7 @@ public class BagUI : BaseUI
                 }
                 GameManager.instance.Save.room -= 50;
                 // Saves after every attempt, so the spent parts and any level gain are kept.
+                GameManager.instance.ForeverSave("savePlayer");
                 mainUI.MainSave(null);
             }
             else GameManager.instance.SetTip("等级已达上限");

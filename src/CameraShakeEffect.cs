@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 镜头抖动：for time seconds the camera is moved by up to amount each frame.
+/// Camera shake: for time seconds the camera is moved by up to amount each frame.
 /// </summary>
 public class CameraShakeEffect : MonoBehaviour
 {

@@ -33,9 +33,10 @@ public class EnemyBoomPepper : EnemyFather
         yield return new WaitForSeconds(attackAnimTimer);
         GameObject g = Instantiate<GameObject>(Resources.Load("Particel/Boom") as GameObject, transform);
         // The explosion is detached so it survives this object's destruction. DieTimer is skipped,
-        // so no loot or kill count is given.
+        // so no loot is given, but the pepper counts as a kill.
         g.transform.parent = null;
         g.GetComponent<Boom>().hurt = power;
+        roomManager.killNum++;
         Destroy(gameObject);
     }
 }

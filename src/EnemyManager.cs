@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 无尽与训练模式的敌人管理：minions come until maxKill have spawned; when all are dead the floor is won.
+/// Enemies of the endless and training floors: minions come until maxKill have spawned; when all are
+/// dead the floor is won.
 /// </summary>
 public class EnemyManager : EnemyManagerFather
 {

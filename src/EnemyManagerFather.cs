@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 敌人管理基类：on the room's "EnemyManager", sets the enemy stats from the floor and spawns
+/// Base enemy manager: on the room's "EnemyManager", sets the enemy stats from the floor and spawns
 /// minions and the boss at its points.
 /// </summary>
 public class EnemyManagerFather : MonoBehaviour

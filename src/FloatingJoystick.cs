@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// 摇杆：the drag from where the pointer went down, scaled by handleRange and clamped to length 1.
+/// The joystick: the drag from where the pointer went down, scaled by handleRange and clamped to length 1.
 /// </summary>
 public class FloatingJoystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {

@@ -13,7 +13,7 @@ public enum TranslateType
 }
 
 /// <summary>
-/// 新手引导遮罩：moves and scales the highlight onto each step's target.
+/// The tutorial's mask: moves and scales the highlight onto each step's target.
 /// </summary>
 public class GuideController : MonoBehaviour
 {

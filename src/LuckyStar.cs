@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 幸运星手链：for 3 + lv/2.5 s, enemy projectiles that reach the hero are removed without hurting it.
+/// The lucky-star bracelet: for 3 + lv/2.5 s, enemy projectiles that reach the hero are removed
+/// without hurting it.
 /// </summary>
 public class LuckyStar : TreasureFather
 {

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// 豪华手抓饼：heals 10 + lv*5 % of max health, in three parts over 3 s.
+/// The deluxe pancake: heals 10 + lv*5 % of max health, in three parts over 3 s.
 /// </summary>
 public class Pancake : TreasureFather
 {

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 房间界面：holds the level's dialogue and the hurt overlay, shows tips and the hero's state, and
-/// starts the next endless floor.
+/// The room's interface: holds the level's dialogue and the hurt overlay, shows tips and the hero's
+/// state, and starts the next endless floor.
 /// </summary>
 public class RoomUI : MonoBehaviour
 {

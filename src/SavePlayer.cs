@@ -1,6 +1,6 @@
 /// <summary>
-/// 永久存档：角色、剧情、道具与装备的拥有情况。A new object is a fresh save: nothing owned, stage 0
-/// open, no armor or weapon chosen.
+/// The lasting save: which heroes, stages, treasures and equipment are owned. A new object is a fresh
+/// save: nothing owned, stage 0 open, no armor or weapon chosen.
 /// </summary>
 public class SavePlayer
 {

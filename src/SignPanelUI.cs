@@ -70,6 +70,7 @@ public class SignPanelUI : MonoBehaviour
         PlayerPrefs.SetString(SignDataPrefs, today.ToString());
         goldText.text = "签到成功，金币+40";
         GameManager.instance.Save.gold += 40;
+        mainUI.MainSave();
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 无尽与训练模式管理类：starts at the best floor; each cleared floor goes on through NextRoom.
+/// Manager of the endless and training modes: starts at the best floor; each cleared floor goes on
+/// through NextRoom.
 /// </summary>
 public class UnilimitedManager : ManagerFather
 {

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 结算界面：a win pays the rewards and saves; in endless and training it leads on to the buff panel.
+/// The result panel: a win pays the rewards and saves; in endless and training it leads on to the
+/// buff panel.
 /// </summary>
 public class VictoryPanel : BaseUI
 {
@@ -23,6 +24,7 @@ public class VictoryPanel : BaseUI
             {
                 int[] equip = GameManager.instance.savePlayer.saveEquip;
                 equip[rewards[3]] = Mathf.Max(equip[rewards[3]], 1);
+                GameManager.instance.ForeverSave("savePlayer");
                 text += "\n获得装备" + rewards[3];
             }
             roomManager.QuitSave();

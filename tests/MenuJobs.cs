@@ -89,18 +89,24 @@ public class MenuJobs
     [Fact]
     public void Job04_InfoPanelPagesAndDailySignInPaysOnce()
     {
-        using var g = new Game().ToMenu();
-        g.Do("click Canvas/ActiveButton", "toggle Canvas/ActiveUI/questionToggle on");
-        Assert.True(Commands.Find("Canvas/ActiveUI/questionPage").activeSelf);
-        Assert.False(Commands.Find("Canvas/ActiveUI/activePage").activeSelf);
-        g.Do("toggle Canvas/ActiveUI/signToggle on");
-        Assert.True(Commands.Find("Canvas/ActiveUI/signPage").activeSelf);
-        Assert.False(Commands.Find("Canvas/ActiveUI/questionPage").activeSelf);
-        g.Do("click Canvas/ActiveUI/signPage/signButton", "click Canvas/ActiveUI/signPage/signButton");
-        Assert.Equal(40, Game.GM.Save.gold);
-        Assert.Equal("签到成功，金币+40", Game.Find<Text>("Canvas/ActiveUI/signPage/goldText").text);
-        g.Do("click Canvas/ActiveUI/close", "wait 1", "click Canvas/ActiveButton", "toggle Canvas/ActiveUI/signToggle on");
-        Assert.False(Game.Find<Button>("Canvas/ActiveUI/signPage/signButton").interactable);
+        string dir;
+        using (var g = new Game().ToMenu())
+        {
+            g.Do("click Canvas/ActiveButton", "toggle Canvas/ActiveUI/questionToggle on");
+            Assert.True(Commands.Find("Canvas/ActiveUI/questionPage").activeSelf);
+            Assert.False(Commands.Find("Canvas/ActiveUI/activePage").activeSelf);
+            g.Do("toggle Canvas/ActiveUI/signToggle on");
+            Assert.True(Commands.Find("Canvas/ActiveUI/signPage").activeSelf);
+            Assert.False(Commands.Find("Canvas/ActiveUI/questionPage").activeSelf);
+            g.Do("click Canvas/ActiveUI/signPage/signButton", "click Canvas/ActiveUI/signPage/signButton");
+            Assert.Equal(40, Game.GM.Save.gold);
+            Assert.Equal("签到成功，金币+40", Game.Find<Text>("Canvas/ActiveUI/signPage/goldText").text);
+            g.Do("click Canvas/ActiveUI/close", "wait 1", "click Canvas/ActiveButton", "toggle Canvas/ActiveUI/signToggle on");
+            Assert.False(Game.Find<Button>("Canvas/ActiveUI/signPage/signButton").interactable);
+            dir = g.SaveDir;
+        }
+        // After a restart the day stays signed and the gold is kept.
+        using (new Game(saveDir: dir)) Assert.Equal(40, Game.GM.Save.gold);
     }
 
     [Fact]
@@ -228,18 +234,31 @@ public class MenuJobs
     [Fact]
     public void Job11_BagShowsPicksEquipsAndUpgradesEquipmentThatRaisesStats()
     {
-        using var g = new Game(seed: 2).ToMenu();
-        Game.GM.savePlayer.saveEquip[5] = 1;
-        Game.GM.Save.room = 50;
-        g.Do("click Canvas/BagButton", "click Canvas/BagUI/Grid/slot5");
-        Assert.StartsWith("【短裤】", Game.Find<Text>("Canvas/BagUI/infoPanel/itemInfo").text);
-        g.Do("click Canvas/BagUI/equip", "click Canvas/BagUI/upgrade");
-        Assert.Equal(5, Game.GM.Bag.Armor.id);
-        Assert.Equal(0, Game.GM.Save.room);
-        int lv = Game.GM.savePlayer.saveEquip[5];
-        g.Do("click Canvas/TrainButton", "wait 1");
-        // 短裤 gives 15% max health at level 1 and 2% more per level: Xiaobu's 100 becomes 115 or 117.
-        Assert.Equal(100 + 15 + 2 * (lv - 1), Game.Room.player.health_max);
+        string dir;
+        using (var g = new Game(seed: 2).ToMenu())
+        {
+            Game.GM.savePlayer.saveEquip[5] = 1;
+            Game.GM.Save.room = 1000;
+            g.Do("click Canvas/BagButton", "click Canvas/BagUI/Grid/slot5");
+            Assert.StartsWith("【短裤】", Game.Find<Text>("Canvas/BagUI/infoPanel/itemInfo").text);
+            g.Do("click Canvas/BagUI/equip");
+            while (Game.GM.savePlayer.saveEquip[5] < 3) g.Do("click Canvas/BagUI/upgrade");
+            Assert.Equal(5, Game.GM.Bag.Armor.id);
+            Assert.True(Game.GM.Save.room <= 1000 - 100);
+            dir = g.SaveDir;
+        }
+        // After a restart the level is kept and the armor still worn; picked again in the bag and
+        // upgraded once more, it gives the next room the new level's stats.
+        using (var g = new Game(seed: 2, saveDir: dir).ToMenu())
+        {
+            Assert.Equal(3, Game.GM.savePlayer.saveEquip[5]);
+            g.Do("click Canvas/BagButton", "click Canvas/BagUI/Grid/slot5");
+            while (Game.GM.savePlayer.saveEquip[5] < 4) g.Do("click Canvas/BagUI/upgrade");
+            g.Do("click Canvas/TrainButton", "wait 1");
+            // 短裤 at level 4: 15% + 3 * 2% more max health, and 2 + 3 * 1 more on the base block of 5.
+            Assert.Equal(100 + 21, Game.Room.player.health_max);
+            Assert.Equal(5 + 5, Game.Room.player.goard);
+        }
     }
 
     [Fact]

@@ -64,6 +64,29 @@ public class RoomJobs
     }
 
     [Fact]
+    public void Job15_StageTwoIsWonThoughPeppersExplodeAndOpensStageThree()
+    {
+        using var g = new Game().ToMenu();
+        Game.GM.savePlayer.ChooseLevel[1] = 1;
+        g.Do("click Canvas/ChooseButton", "call Canvas/ChooseUI ChooseUI.Bt2", "wait 2");
+        while (Commands.Find("Canvas/SpeakUI").activeSelf) g.Do("key Space", "wait 0.5");
+        PlayerFather p = Game.Room.player;
+        p.health = p.health_max = 100000;
+        // The first pepper to reach the hero explodes, and that counts as a kill.
+        for (int i = 0; i < 300 && Game.Room.killNum == 0; i++) g.Do("wait 0.1");
+        Assert.Equal(1, Game.Room.killNum);
+        for (int i = 0; i < 60 && Game.Room.killNum < 10; i++)
+        {
+            foreach (Enemy e in Alive) Kill(g, e);
+            g.Do("wait 1");
+        }
+        while (GameObject.Find("Canvas/SpeakUI") != null) g.Do("key Space", "wait 0.5");
+        g.Do("wait 1");
+        Assert.StartsWith("胜利", Game.Find<Text>("Canvas/Room/VictoryPanel/result").text);
+        Assert.Equal(1, Game.GM.savePlayer.ChooseLevel[2]);
+    }
+
+    [Fact]
     public void Job16_EndlessFloorVictoryBuffsAndNextFloorSaved()
     {
         using var g = new Game().ToMenu();
@@ -111,22 +134,29 @@ public class RoomJobs
     [Fact]
     public void Job18_ChallengeQiyeWithMinionsPaysByLevel()
     {
-        using var g = new Game(seed: 4).ToMenu();
-        g.Do("click Canvas/ChallengeButton", "choose Canvas/ChallengeUI/level 2", "toggle Canvas/ChallengeUI/npc on");
-        Assert.Equal("装备掉落几率：8%", Game.Find<Text>("Canvas/ChallengeUI/dropText").text.Split('\n')[1]);
-        g.Do("click Canvas/ChallengeUI/start", "wait 1");
-        Assert.Equal(30, Game.Room.roomLevel);
-        Game.Room.player.health = Game.Room.player.health_max = 100000;
-        NPCqiye qiye = Game.Room.enemyManager.Boss.GetComponent<NPCqiye>();
-        Assert.Equal(1000 + 30 * 100, qiye.health);
-        g.Do("wait 5");
-        Assert.Single(Alive);
-        g.Do("wait 30");
-        Assert.Equal(2, Game.Room.enemyManager.EnemyList.Count);
-        Kill(g, qiye);
-        g.Do("wait 1");
-        Assert.Contains("金币+18", Game.Find<Text>("Canvas/Room/VictoryPanel/result").text);
-        Assert.Equal(18, Game.GM.Save.gold);
+        string dir;
+        using (var g = new Game(seed: 13).ToMenu())
+        {
+            g.Do("click Canvas/ChallengeButton", "choose Canvas/ChallengeUI/level 2", "toggle Canvas/ChallengeUI/npc on");
+            Assert.Equal("装备掉落几率：8%", Game.Find<Text>("Canvas/ChallengeUI/dropText").text.Split('\n')[1]);
+            g.Do("click Canvas/ChallengeUI/start", "wait 1");
+            Assert.Equal(30, Game.Room.roomLevel);
+            Game.Room.player.health = Game.Room.player.health_max = 100000;
+            NPCqiye qiye = Game.Room.enemyManager.Boss.GetComponent<NPCqiye>();
+            Assert.Equal(1000 + 30 * 100, qiye.health);
+            g.Do("wait 5");
+            Assert.Single(Alive);
+            g.Do("wait 30");
+            Assert.Equal(2, Game.Room.enemyManager.EnemyList.Count);
+            Kill(g, qiye);
+            g.Do("wait 1");
+            Assert.Contains("金币+18", Game.Find<Text>("Canvas/Room/VictoryPanel/result").text);
+            Assert.Equal(18, Game.GM.Save.gold);
+            // This seed's win gives equipment 5, kept after a restart.
+            Assert.Contains("获得装备5", Game.Find<Text>("Canvas/Room/VictoryPanel/result").text);
+            dir = g.SaveDir;
+        }
+        using (new Game(saveDir: dir)) Assert.Equal(1, Game.GM.savePlayer.saveEquip[5]);
     }
 
     [Fact]
@@ -269,9 +299,10 @@ public class RoomJobs
             Assert.InRange(e.transform.position.x, -14.5f, 14.5f);
             Assert.InRange(e.transform.position.y, 0.7f, 13.2f);
         }
+        float kills = Game.Room.killNum;
         Kill(g, e);
         Assert.Contains(Engine.SceneObjects(), o => GameManager.vars.Prop.Any(x => x.name + "(Clone)" == o.name));
-        Assert.Equal(1, Game.Room.killNum);
+        Assert.Equal(kills + 1, Game.Room.killNum);
     }
 
     [Theory]
