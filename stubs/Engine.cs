@@ -200,7 +200,7 @@ namespace UnityEngine
             switch (value)
             {
                 case Object o: return map.TryGetValue(o, out Object c) ? c : o;
-                case Events.UnityEventBase e: return e.Copy(o => map.TryGetValue(o, out Object c) ? c : o);
+                case Events.UnityEventBase e: return e.Copy(o => (Object)Remap(o, map));
                 case Array a:
                     Array na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) na.SetValue(Remap(a.GetValue(i), map), i);
