@@ -295,7 +295,8 @@ public static class World
         return g;
     }
 
-    static GameObject EnemyBall(string name, Type type, float gravity = -1)
+    // A shot its script moves still carries a body (gravity 0), so it meets the floor as in Unity.
+    static GameObject EnemyBall(string name, Type type, float gravity = 0)
     {
         GameObject g = Ball(name, type, gravity);
         Sprite(g);
@@ -315,7 +316,8 @@ public static class World
             var enemy = (EnemyFather)g.AddComponent(minions[i]);
             enemy.moveSpeed = 2;
             enemy.sliderHp = hp;
-            if (enemy is EnemyBeer beer) { beer.point = point; enemy.enemyBall = EnemyBall("beerBall", typeof(BeerBall)); }
+            // The beer's lobbed shot lives past its 2 s flight.
+            if (enemy is EnemyBeer beer) { beer.point = point; enemy.enemyBall = EnemyBall("beerBall", typeof(BeerBall)); enemy.enemyBall.GetComponent<BeerBall>().liveTime = 3; }
             if (enemy is EnemyComputer) enemy.enemyBall = EnemyBall("computerBall", typeof(RigibodyEnemyBall), 1);
             if (enemy is EnemyGhost) enemy.enemyBall = EnemyBall("ghostBall", typeof(PointEnemyBall));
             if (enemy is EnemyBoomPepper pepper) pepper.au = Clip("pepper");
@@ -351,6 +353,7 @@ public static class World
                     GameObject shot = Obj("virusBall");
                     shot.With<PolygonCollider2D>(c => { c.size = new Vector2(0.5f, 0.5f); c.isTrigger = true; });
                     Sprite(shot);
+                    Body(shot, 0);
                     shot.AddComponent<ShotgunEnemyBall>();
                     boss.bossBall.Add(shot);
                     break;

@@ -225,8 +225,8 @@ namespace UnityEngine
             if (obj is GameObject g)
             {
                 List<GameObject> all = Walk(g).ToList();
-                foreach (GameObject o in all)
-                    foreach (Component c in o.components.ToList()) Dispose(c);
+                // As in Unity, the objects stay whole while their scripts' OnDestroy run: transforms go last.
+                foreach (Component c in all.SelectMany(o => o.components).OrderBy(c => c is Transform).ToList()) Dispose(c);
                 if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
                 roots.Remove(g.transform);
                 foreach (GameObject o in all) o.destroyed = true;

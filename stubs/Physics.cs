@@ -141,10 +141,12 @@ namespace UnityEngine
                     {
                         if (body[s] == rb || ignored.Contains((rb.gameObject.layer, s.gameObject.layer)) || s.Radius >= 0 || !own.Overlaps(s)) continue;
                         Vector2 half = own.Radius >= 0 ? new Vector2(own.Radius, own.Radius) : own.Extents;
+                        Vector2 d = own.Center - s.Center;
+                        float px = half.x + s.Extents.x - Math.Abs(d.x), py = half.y + s.Extents.y - Math.Abs(d.y);
                         float top = s.Center.y + s.Extents.y, bottom = own.Center.y - half.y;
-                        // A falling body whose feet were above the top before this step (or that turned
-                        // solid within one step's fall of it) lands on it.
-                        if (rb.velocity.y <= 0 && bottom - 2 * rb.velocity.y * dt >= top - 0.05f)
+                        // A falling body over the solid (by more than the skin) whose feet were above the top
+                        // before this step (or that turned solid within one step's fall of it) lands on it.
+                        if (px > 0.01f && rb.velocity.y <= 0 && bottom - 2 * rb.velocity.y * dt >= top - 0.05f)
                         {
                             t.position += new Vector3(0, top - bottom, 0);
                             // A body resting on a solid slows down as under the default friction of 0.4.
@@ -153,8 +155,6 @@ namespace UnityEngine
                             continue;
                         }
                         // Otherwise it is pushed out along the shallower axis and stops moving into the solid.
-                        Vector2 d = own.Center - s.Center;
-                        float px = half.x + s.Extents.x - Math.Abs(d.x), py = half.y + s.Extents.y - Math.Abs(d.y);
                         if (px <= 0.001f || py <= 0.001f) continue;
                         if (px < py)
                         {

@@ -262,6 +262,32 @@ public class RoomJobs
         Assert.Contains(Game.Room.enemyManager.EnemyList, e => e == null || e.health < e.health_max);
     }
 
+    [Fact]
+    public void Job20_YouyousDecoyAndBombsExplodeWhereTheyAre()
+    {
+        using var g = Level(0, false, 0, true, 0, "Youyou");
+        PlayerFather p = Game.Room.player;
+        g.Do("wait 6");
+        p.health = p.health_max = 100000;
+        p.blue = 100;
+        g.Do("drag Canvas/Joystick -100 0", "wait 0.5", "release Canvas/Joystick", "click Canvas/SkillOneButton");
+        Vector3 decoy = GameObject.Find("YouyouDecoy(Clone)").transform.position;
+        g.Do("wait 5.05");
+        Assert.Equal(decoy, GameObject.Find("BigBoom(Clone)").transform.position);
+        // A bomb that meets a minion explodes where it was destroyed.
+        p.blue = 100;
+        g.Do("drag Canvas/Joystick 100 0", "wait 0.1", "release Canvas/Joystick", "click Canvas/SkillTwoButton");
+        var seen = new System.Collections.Generic.HashSet<GameObject>();
+        for (int i = 0; i < 180; i++)
+        {
+            var bombs = Engine.SceneObjects().Select(o => o.GetComponent<YouyouBall>()).Where(b => b != null).ToDictionary(b => b, b => b.transform.position);
+            Engine.Step();
+            foreach (GameObject boom in Engine.SceneObjects().Where(o => o.name == "Boom(Clone)" && seen.Add(o)).ToList())
+                Assert.Contains(bombs, b => b.Key == null && (b.Value - boom.transform.position).magnitude < 0.5f);
+        }
+        Assert.NotEmpty(seen);
+    }
+
     static bool Attacking(Enemy e) => (bool)typeof(Enemy).GetField("isAttack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e);
 
     static void Face(PlayerFather p)
@@ -303,6 +329,39 @@ public class RoomJobs
         Kill(g, e);
         Assert.Contains(Engine.SceneObjects(), o => GameManager.vars.Prop.Any(x => x.name + "(Clone)" == o.name));
         Assert.Equal(kills + 1, Game.Room.killNum);
+    }
+
+    [Theory]
+    [InlineData(6)] [InlineData(8)]
+    public void Job21_ShotsLandOnTheHeroOrVanishOnTheFloor(int kind)
+    {
+        using var g = Level(3, false, 0, true, kind);
+        PlayerFather p = Game.Room.player;
+        p.health = p.health_max = 100000;
+        g.Do("wait 5");
+        if (kind == 6)
+        {
+            // The beer's lobbed shot comes down where the hero stood when it was thrown, and hurts him there.
+            BeerBall ball = null;
+            for (int i = 0; i < 600 && ball == null; i++) { Engine.Step(); ball = Engine.SceneObjects().Select(o => o.GetComponent<BeerBall>()).FirstOrDefault(b => b != null); }
+            Assert.NotNull(ball);
+            Vector3 target = p.transform.position, last = ball.transform.position;
+            int health = p.health;
+            while (ball != null) { last = ball.transform.position; Engine.Step(); }
+            Assert.True((last - target).magnitude < 1.6f, last.ToString());
+            Assert.True(p.health < health);
+            return;
+        }
+        // The ghost's shots that miss the running hero vanish on the floor rather than falling through it.
+        float lowest = float.MaxValue;
+        for (int i = 0; i < 900; i++)
+        {
+            if (i % 120 == 0) g.Do(i % 240 == 0 ? "drag Canvas/Joystick 100 0" : "drag Canvas/Joystick -100 0");
+            Engine.Step();
+            foreach (PointEnemyBall b in Engine.SceneObjects().Select(o => o.GetComponent<PointEnemyBall>()).Where(b => b != null))
+                lowest = System.Math.Min(lowest, b.transform.position.y);
+        }
+        Assert.InRange(lowest, -0.45f, 0.5f);
     }
 
     [Theory]
@@ -412,12 +471,16 @@ public class RoomJobs
         Assert.False(m.groundColl.isTrigger);
         Assert.False(m.bodyColl.isTrigger);
         Assert.InRange(m.transform.position.y, 0.55f, 0.75f);
-        // Stopped by its side, the hero jumps onto the fallen mountain and stays on top.
+        // Stopped by its side, the hero jumping straight up falls back to the floor beside it.
         PlayerFather p = Game.Room.player;
-        g.Do("drag Canvas/Joystick 100 0", "wait 1");
+        g.Do("drag Canvas/Joystick 100 0", "wait 1", "release Canvas/Joystick");
         Assert.Equal(m.transform.position.x - 2.4f, p.transform.position.x, 2);
-        g.Do("call Canvas FightPanel.UpButton", "wait 1", "release Canvas/Joystick", "wait 2");
+        g.Do("call Canvas FightPanel.UpButton", "wait 1.5");
+        Assert.Equal(1f, p.transform.position.y, 2);
+        // Jumping towards it, he lands on the fallen mountain and stays on top.
+        g.Do("drag Canvas/Joystick 100 0", "call Canvas FightPanel.UpButton", "wait 1", "release Canvas/Joystick", "wait 2");
         Assert.Equal(2.4f, p.transform.position.y, 2);
+        Assert.True(p.isGround);
         Assert.InRange(p.transform.position.x, m.transform.position.x - 2.4f, m.transform.position.x + 2.4f);
     }
 
