@@ -56,10 +56,10 @@ namespace UnityEngine
                 return null;
             }
         }
+        internal const float skin = 0.01f;
         /// <summary>Touching counts (within a skin of 0.01), so a body resting on a solid is in contact with it.</summary>
         internal bool Overlaps(Collider2D o)
         {
-            const float skin = 0.01f;
             if (Radius >= 0 && o.Radius >= 0) return (Center - o.Center).magnitude < Radius + o.Radius + skin;
             if (Radius >= 0) return o.Overlaps(this);
             Vector2 c = Center, e = Extents, oc = o.Center;
@@ -146,7 +146,7 @@ namespace UnityEngine
                         float top = s.Center.y + s.Extents.y, bottom = own.Center.y - half.y;
                         // A falling body over the solid (by more than the skin) whose feet were above the top
                         // before this step (or that turned solid within one step's fall of it) lands on it.
-                        if (px > 0.01f && rb.velocity.y <= 0 && bottom - 2 * rb.velocity.y * dt >= top - 0.05f)
+                        if (px > Collider2D.skin && rb.velocity.y <= 0 && bottom - 2 * rb.velocity.y * dt >= top - 0.05f)
                         {
                             t.position += new Vector3(0, top - bottom, 0);
                             // A body resting on a solid slows down as under the default friction of 0.4.
