@@ -95,6 +95,8 @@ public class BossMouse : BossFather {
                 StopCoroutine(attackRoutine);
                 attackRoutine = null;
             }
+            // A dash cut short can stop the toggling after an odd count, so the collider is put back off.
+            attackColl.enabled = false;
             ChangeAnim(STOPFLY,-1);
         }
         coll.isTrigger = fly;

@@ -38,7 +38,7 @@ public class Chair : TreasureFather
         if (collision.tag == "Player")
         {
             player.blue += blueCount;
-            roomManager.TipText("能量+" + blueCount.ToString(),new Color(0,175,200,255),player.transform);
+            roomManager.TipText("能量+" + blueCount.ToString(),new Color(0, 175 / 255f, 200 / 255f),player.transform);
         }
     }
 }

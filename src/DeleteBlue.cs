@@ -24,7 +24,7 @@ public class DeleteBlue : MonoBehaviour
                 roomManager.player.blue = 0;
             }
             // The tip text is fixed and doesn't show the actual deleteBlue amount.
-            roomManager.TipText("战栗，能量-20", new Vector4(0, 175, 200, 255), collision.gameObject.transform);
+            roomManager.TipText("战栗，能量-20", new Vector4(0, 175 / 255f, 200 / 255f, 1), collision.gameObject.transform);
         }
     }
 }

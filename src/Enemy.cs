@@ -82,8 +82,9 @@ public class Enemy : MonoBehaviour
     public void ChangeAnim(string animIndex, int count = -1)
     {
         // Repeated calls with the same name don't restart the animation. During an attack every
-        // change is blocked, so StopTimer must clear isAttack before it can return to IDLE.
-        if (animIndex == anim.animation.lastAnimationName || isAttack)
+        // change is blocked, so StopTimer must clear isAttack before it can return to IDLE. After
+        // death nothing replaces the die animation.
+        if (animIndex == anim.animation.lastAnimationName || isAttack || isDie)
         {
             return;
         }
@@ -344,6 +345,8 @@ public class Enemy : MonoBehaviour
         GameObject a = PlayPool.instance.GetFormPool(2);
         a.transform.position = transform.position;
         a.GetComponent<Particle>().liveTime = 0.5f;
+        // A hit breaks off an attack, so the hurt or die animation can play.
+        isAttack = false;
         if (health <= 0)
         {
             ChangeAnim(DIE, 1);

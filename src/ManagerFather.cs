@@ -317,7 +317,7 @@ public class ManagerFather : MonoBehaviour
         }
         if (buff.x == 3)
         {
-            player.blue += (int)(buff.y);
+            player.blue += (int)(player.blue_max * (buff.y / 100));
             buffStr += "【恢复蓝量" + ((int)buff.y).ToString() + "%】\n";
             return;
         }

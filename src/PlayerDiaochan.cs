@@ -54,7 +54,7 @@ public class PlayerDiaochan : PlayerFather
     {
       health = 1;
     }
-    roomManager.TipText("盐汽水之力", new Vector4(0, 175, 200, 255), transform);
+    roomManager.TipText("盐汽水之力", new Vector4(0, 175 / 255f, 200 / 255f, 1), transform);
     skillOneColl.SetData(AttackHurt(1.5f), 100, 100, roit, 1);
     GameManager.instance.PlayAudio(Pmaterial.skillAC[0]);
   }
@@ -108,7 +108,7 @@ public class PlayerDiaochan : PlayerFather
   public void Sk()
   {
     Vector3 a = transform.position + new Vector3(0, 0, 0);
-    Quaternion r = new Quaternion(0, 0, 0, 0);
+    Quaternion r = Quaternion.identity;
     GameObject gj = Instantiate(Pmaterial.PlayerBall[0], a, r);
     // Speed and data are set right after Instantiate, before the ball's own Start runs.
     gj.GetComponent<PlayerBall>().speed = 10;

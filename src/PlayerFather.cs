@@ -133,6 +133,8 @@ public class PlayerFather : MonoBehaviour
     {
         Move();
         if(!isGround){
+            // Leaving the ground without a jump leaves only the second jump.
+            if (jumpnum == 2) jumpnum = 1;
             // Gravity is added by hand to moveVec each frame, and FixedUpdate writes moveVec
             // straight into rb.velocity, so Rigidbody2D gravity has no effect on the vertical
             // motion.
@@ -660,7 +662,7 @@ public class PlayerFather : MonoBehaviour
             blue += 30;
             GameManager.instance.Play(1, 0, 1, false);
             Destroy(collision.gameObject);
-            roomManager.TipText("能量+30", new Color(0,175,200,255) ,this.transform);
+            roomManager.TipText("能量+30", new Color(0, 175 / 255f, 200 / 255f) ,this.transform);
         }
         if (collision.gameObject.CompareTag("Drug"))
         {

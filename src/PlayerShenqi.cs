@@ -162,8 +162,7 @@ public class PlayerShenqi : PlayerFather
 
         //火球创建位置 = 玩家的transform + 偏移量
         Vector3 pos = this.transform.position + new Vector3(0, 0, 0);
-        // An all-zero quaternion is passed as the spawn rotation.
-        Quaternion qua = new Quaternion(0, 0, 0, 0);
+        Quaternion qua = Quaternion.identity;
         GameObject ball = Instantiate(Pmaterial.PlayerBall[0], pos, qua);
         ball.GetComponent<Rigidbody2D>().AddForce(new Vector2(transform.localScale.x * 800, 0));
         ball.GetComponent<Rigidbody2D>().gravityScale = 0;
@@ -181,7 +180,8 @@ public class PlayerShenqi : PlayerFather
 
     public override void SkillTwo()
     {
-        if (isDie) return;
+        // A press during the dash would charge again and save the dash speed as the one to restore.
+        if (isDie || isSkill2) return;
         if (blue < skillTwoBlue)
         {
             roomManager.TipText("能量不足", new Vector4(255, 255, 255, 255), transform);
@@ -215,7 +215,7 @@ public class PlayerShenqi : PlayerFather
             power -= powerAdd;
             powerAdd = 0;
             anim.animation.timeScale = 1f;
-            roomManager.TipText("冷静冷静", new Color(0, 175, 200, 255),transform);
+            roomManager.TipText("冷静冷静", new Color(0, 175 / 255f, 200 / 255f),transform);
             isSkill3 = false;
             moveSpeed--;
             // The lock is computed after speed is set back to 1, so leaving rage uses the full

@@ -108,7 +108,7 @@ public class PlayerYida : PlayerFather
     {
         // Spawns 0.3 below the centre, free of the player.
         Vector3 pos = this.transform.position + new Vector3(0, -0.3f, 0);
-        Quaternion qua = new Quaternion(0, 0, 0, 0);
+        Quaternion qua = Quaternion.identity;
         GameObject ball = Instantiate(Pmaterial.PlayerBall[1], pos, qua);
         ball.GetComponent<PlayerBall>().speed = 10;
         ball.GetComponent<PlayerBall>().SetData(AttackHurt(3.8f), 200, 200, roit, 1, 0, 0);

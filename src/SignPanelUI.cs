@@ -38,6 +38,7 @@ public class SignPanelUI : MonoBehaviour
             reviceText.fontSize = 40;
             reviceText.text = "领取";
             reviceButton.interactable = true;
+            isShowTime = false;
         }
         else
         {

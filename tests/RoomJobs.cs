@@ -182,6 +182,14 @@ public class RoomJobs
         // A double jump on the run lands on the platform, and a drop goes back through it.
         g.Do("drag Canvas/Joystick 100 0", "wait 3.2", "call Canvas FightPanel.UpButton", "wait 0.2", "call Canvas FightPanel.UpButton", "wait 1.2", "release Canvas/Joystick", "wait 0.5");
         Assert.Equal(4.5f, p.transform.position.y, 2);
+        // Walking off its edge leaves the second jump; a double jump and a turn bring him back on top.
+        g.Do("drag Canvas/Joystick 100 0", "wait 0.45", "release Canvas/Joystick");
+        float off = p.transform.position.y;
+        Assert.False(p.isGround);
+        g.Do("call Canvas FightPanel.UpButton", "wait 0.1");
+        Assert.True(p.transform.position.y > off);
+        g.Do("wait 2", "call Canvas FightPanel.UpButton", "wait 0.2", "call Canvas FightPanel.UpButton", "wait 0.3", "drag Canvas/Joystick -100 0", "wait 0.4", "release Canvas/Joystick", "wait 1");
+        Assert.Equal(4.5f, p.transform.position.y, 2);
         g.Do("call Canvas FightPanel.FallBtn", "wait 0.3");
         Assert.Equal(0, p.gameObject.layer);
         g.Do("wait 0.5");
@@ -255,6 +263,8 @@ public class RoomJobs
             g.Do(i == 0 ? "call Canvas FightPanel.AttackButton" : "click Canvas/" + buttons[i]);
             // Diaochan's first skill costs health and gives 100 energy, capped at the maximum.
             if (hero != 3 || i != 1) Assert.Equal(blue - costs[i], p.blue);
+            // A second press during Shenqi's dash is ignored.
+            if (hero == 9 && i == 2) { g.Do("click Canvas/SkillTwoButton"); Assert.Equal(blue - costs[i], p.blue); }
             // Dali's excavator drives along the floor from the room's far edge through the minions.
             g.Do(i == 3 ? "wait 5" : "wait 3");
             if (hero == 1 && i == 3) Assert.True(Alive.Sum(e => e.health) < health);
@@ -331,6 +341,25 @@ public class RoomJobs
         Assert.Equal(kills + 1, Game.Room.killNum);
     }
 
+    [Fact]
+    public void Job21_AMinionHitMidAttackShowsItsHurtAndItsDeathToTheEnd()
+    {
+        using var g = Level(3, false, 0, true, 0);
+        PlayerFather p = Game.Room.player;
+        p.health = p.health_max = 100000;
+        foreach (string anim in new[] { "Dumplings_hurt", "Dumplings_die" })
+        {
+            Enemy e = null;
+            for (int i = 0; i < 900 && e == null; i++, Engine.Step()) e = Alive.FirstOrDefault(Attacking);
+            Assert.NotNull(e);
+            var armature = e.GetComponentInChildren<DragonBones.UnityArmatureComponent>();
+            ((EnemyFather)e).Hit(anim == "Dumplings_die" ? 100000 : 1, p.transform, 0, 0, 2);
+            Assert.Equal(anim, armature.animation.lastAnimationName);
+            // The death shows until the minion is gone.
+            for (; anim == "Dumplings_die" && e != null; Engine.Step()) Assert.Equal(anim, armature.animation.lastAnimationName);
+        }
+    }
+
     [Theory]
     [InlineData(6)] [InlineData(8)]
     public void Job21_ShotsLandOnTheHeroOrVanishOnTheFloor(int kind)
@@ -393,6 +422,18 @@ public class RoomJobs
         Assert.Equal(hp - 50, boss.health);
         Kill(g, boss);
         Assert.Equal(1, Game.Room.killNum);
+    }
+
+    [Fact]
+    public void Job22_TheMousesDashCutShortLeavesItsHitColliderOff()
+    {
+        using var g = Level(0, true, 4, false, 0);
+        BossFather boss = Game.Room.enemyManager.Boss.GetComponent<BossMouse>();
+        Collider2D hit = boss.transform.GetChild(1).GetComponent<Collider2D>();
+        for (int i = 0; i < 900 && !hit.enabled; i++) Engine.Step();
+        Assert.True(hit.enabled);
+        boss.Dizzy(2);
+        Assert.False(hit.enabled);
     }
 
     [Theory]
