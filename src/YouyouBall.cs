@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class YouyouBall : PlayerAttackFather
+{
+  /// <summary>
+  /// Once liveTime reads 0.5 or less this latches false, and destruction then spawns no explosion.
+  /// </summary>
+  bool yes = true;
+  private void Update()
+  {
+    if (liveTime <= .5f)
+    {
+      yes = false;
+    }
+    DestoryTimeLive();
+  }
+  private void OnTriggerEnter2D(Collider2D collision)
+  {
+    Attack(collision, true);
+  }
+  private void OnDestroy()
+  {
+    if (yes)
+    {
+      GameObject a = Instantiate(Resources.Load("Particel/Boom") as GameObject, transform);
+      // Unparenting lets the explosion outlive the ball that spawned it.
+      a.transform.parent = null;
+      a.GetComponent<Boom>().hurt = Hurt;
+    }
+  }
+}
