@@ -39,7 +39,7 @@ public class Enemy : MonoBehaviour
     /// Countdown until the next attack. It drops by deltaTime only while an attack is possible, and
     /// is reset to attackCD after each attack.
     /// </summary>
-    protected float a = 2;
+    protected float attackCountdown = 2;
     protected int diaoluo = 1;//掉落次数
     /// <summary>
     /// 1 means a jump is available. EnemyJump sets it to 0, and JumpTimer restores it 5 seconds
@@ -134,9 +134,9 @@ public class Enemy : MonoBehaviour
             }
             else if (abs.x <= 1.5 && abs.x >= -1.5 && abs.y >= -1.5)
             {
-                a -= Time.deltaTime;
+                attackCountdown -= Time.deltaTime;
 
-                if (a <= 0)
+                if (attackCountdown <= 0)
                 {
                     ChangeAnim(ATTACK);
                     StartCoroutine(AttackTimer());
@@ -144,7 +144,7 @@ public class Enemy : MonoBehaviour
                     // isAttack is set after ChangeAnim on purpose. ChangeAnim returns early while
                     // isAttack is true, so the attack animation would never play otherwise.
                     isAttack = true;
-                    a = attackCD;
+                    attackCountdown = attackCD;
                 }
             }
         }
@@ -170,9 +170,9 @@ public class Enemy : MonoBehaviour
             if (abs.y <= attackY && abs.y >= -attackY)
             {
 
-                a -= Time.deltaTime;
+                attackCountdown -= Time.deltaTime;
 
-                if (a <= 0)
+                if (attackCountdown <= 0)
                 {
                     // Face the player before attacking, because projectile and lunge directions
                     // use localScale.x.
@@ -181,7 +181,7 @@ public class Enemy : MonoBehaviour
                     isAttack = true;
                     StartCoroutine(StopTimer(1));
                     StartCoroutine(AttackTimer());
-                    a = attackCD;
+                    attackCountdown = attackCD;
                 }
             }
         }
@@ -287,26 +287,26 @@ public class Enemy : MonoBehaviour
     }
     protected virtual void CountHurt(int num, Transform tra, int force, int high, int switch_on)
     {
-        int hheh;//防御后的值
+        int hurt;//防御后的值
         // Defence reduces damage by goard percent, capped at 80%. For example, with num 100: goard
         // 30 gives 70, and goard 95 gives 20.
         if (goard <= 80)
         {
-            hheh = (int)((1 - goard * 0.01f) * num);
+            hurt = (int)((1 - goard * 0.01f) * num);
         }
         else
         {
-            hheh = (int)(0.2f * num);
+            hurt = (int)(0.2f * num);
         }
         switch (switch_on)
         {
             case 0:
                 // Ordinary and critical hits deal at least 5. A critical is 1.5x the reduced
                 // damage, so 70 becomes 105. Case 2 ignores defence.
-                if (hheh > 5)
+                if (hurt > 5)
                 {
-                    health -= hheh;
-                    roomManager.TipText(hheh.ToString(), new Vector4(200, 0, 0, 255), transform);
+                    health -= hurt;
+                    roomManager.TipText(hurt.ToString(), new Vector4(200, 0, 0, 255), transform);
                 }
                 else
                 {
@@ -315,11 +315,11 @@ public class Enemy : MonoBehaviour
                 }
                 break;
             case 1:
-                if (hheh > 5)
+                if (hurt > 5)
                 {
-                    int heheh = (int)(hheh * 1.5f);
-                    health -= heheh;
-                    roomManager.TipText("暴击" + heheh.ToString(), new Vector4(200, 0, 0, 255), transform);
+                    int critHurt = (int)(hurt * 1.5f);
+                    health -= critHurt;
+                    roomManager.TipText("暴击" + critHurt.ToString(), new Vector4(200, 0, 0, 255), transform);
                 }
                 else
                 {
@@ -333,7 +333,7 @@ public class Enemy : MonoBehaviour
                 break;
         }
         // Knockback pushes away from the hitter's side.
-        if (new Vector3(tra.position.x - transform.position.x, tra.position.y - transform.position.y, 0).x > 0)
+        if (tra.position.x - transform.position.x > 0)
         {
             rb.AddForce(new Vector3(-force, high, 0));
         }

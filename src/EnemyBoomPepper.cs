@@ -12,7 +12,7 @@ public class EnemyBoomPepper : EnemyFather
     {
         StartEnemy();
         // The first attack comes after 0.5s instead of the default 2s.
-        a = 0.5f;
+        attackCountdown = 0.5f;
         dieAnimTimer = 0.5f;
         hurtAnimTimer = 0.33f;
         attackAnimTimer = 1;

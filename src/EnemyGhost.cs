@@ -18,7 +18,7 @@ public class EnemyGhost : EnemyFather
         ATTACK = "ghost_attack";
         HURT = "ghost_hurt";
         DIE = "ghost_die";
-        a = Random.Range(4, 8);
+        attackCountdown = Random.Range(4, 8);
         rb.velocity = new Vector2(Random.Range(-2, 3), Random.Range(-2, 2));
     }
 
@@ -32,8 +32,8 @@ public class EnemyGhost : EnemyFather
         {
             return;
         }
-        a -= Time.deltaTime;
-        if (a <= 0)
+        attackCountdown -= Time.deltaTime;
+        if (attackCountdown <= 0)
         {
             rb.velocity = new Vector2(Random.Range(-2, 3), Random.Range(-2, 2));
             ChangeAnim(ATTACK, 1);
@@ -41,7 +41,7 @@ public class EnemyGhost : EnemyFather
             Direction();
             StartCoroutine(StopTimer(1));
             Invoke("AT", 0.25f);
-            a = Random.Range(4, 8);
+            attackCountdown = Random.Range(4, 8);
         }
     }
     private void AT()

@@ -7,7 +7,7 @@ public class Pepper : EnemyBallFather
 {
     float upSpeed = 1;
     float upTime = 1;
-    bool F = true;
+    bool canGo = true;
     public Vector3 abs;
     public Transform playerTra;
     public float t;
@@ -31,12 +31,12 @@ public class Pepper : EnemyBallFather
         }
             
         upTime -= Time.deltaTime;
-        // F makes the launch happen only once. Afterwards neither branch runs, so the rigidbody
+        // canGo makes the launch happen only once. Afterwards neither branch runs, so the rigidbody
         // velocity alone moves it.
-        if (upTime <= 0 && F)
+        if (upTime <= 0 && canGo)
         {
             Go();
-            F = false;
+            canGo = false;
         }
         else if(upTime > 0)
         {
@@ -57,7 +57,7 @@ public class Pepper : EnemyBallFather
             transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
         else
         {
-            transform.rotation = Quaternion.AngleAxis(angle, new Vector3(Vector3.forward.x, Vector3.forward.y, Vector3.forward.z));
+            transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
             transform.localScale = new Vector3(-1, 1, 1);
         }
             

@@ -19,7 +19,7 @@ public class Totem : MonoBehaviour
 
     }
     private int speed = 10;
-    int d = 1;
+    int rollCount = 1;
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Touching layer 12 makes it solid with heavy gravity and schedules its removal 3 s later.
@@ -49,11 +49,11 @@ public class Totem : MonoBehaviour
             // The player takes one tenth of max health on contact.
             collision.gameObject.GetComponent<PlayerFather>().Hit(roomManager.player.health_max / 10, transform, 200, 0, false, true, true, true);
         }
-        // d starts at 1, so only the first layer 8 contact sends it rolling left or right at speed
-        // 10, shakes the camera and makes the camera follow it for 2.5 s.
-        if (collision.gameObject.layer == 8 && d > 0)
+        // rollCount starts at 1, so only the first layer 8 contact sends it rolling left or right at
+        // speed 10, shakes the camera and makes the camera follow it for 2.5 s.
+        if (collision.gameObject.layer == 8 && rollCount > 0)
         {
-            d--;
+            rollCount--;
             int a = Random.Range(0, 2);
             if (a == 0)
                 rb.velocity = new Vector2(speed, 0);

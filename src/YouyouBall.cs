@@ -5,12 +5,12 @@ public class YouyouBall : PlayerAttackFather
   /// <summary>
   /// Once liveTime reads 0.5 or less this latches false, and destruction then spawns no explosion.
   /// </summary>
-  bool yes = true;
+  bool canBoom = true;
   private void Update()
   {
     if (liveTime <= .5f)
     {
-      yes = false;
+      canBoom = false;
     }
     DestoryTimeLive();
   }
@@ -20,7 +20,7 @@ public class YouyouBall : PlayerAttackFather
   }
   private void OnDestroy()
   {
-    if (yes)
+    if (canBoom)
     {
       GameObject a = Instantiate(Resources.Load("Particel/Boom") as GameObject, transform);
       // Unparenting lets the explosion outlive the ball that spawned it.
