@@ -54,7 +54,7 @@ public class FightPanel : MonoBehaviour
         if (GameManager.instance.Save.chooseTreasure != -1)
             btn_treasure.sprite = GameManager.vars.TreasureIcon[GameManager.instance.Save.chooseTreasure];
         else
-            btn_treasure.transform.gameObject.SetActive(false);
+            btn_treasure.gameObject.SetActive(false);
         btn_skillOne.GetComponent<Image>().sprite = roomManager.player.Pmaterial.skIcon[0];
         btn_skillTwo.GetComponent<Image>().sprite = roomManager.player.Pmaterial.skIcon[1];
         btn_skillThree.GetComponent<Image>().sprite = roomManager.player.Pmaterial.skIcon[2];

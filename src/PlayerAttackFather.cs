@@ -107,7 +107,7 @@ public class PlayerAttackFather : MonoBehaviour
             if (suckBlood>0)
             {
                 // Life steal uses base damage before crits, e.g. Hurt 40 and suck 0.25 heals 10.
-                int x = (int)((float)Hurt * suckBlood);
+                int x = (int)(Hurt * suckBlood);
                 player.health += x;
                 player.roomManager.TipText("血量+"+x, new Color(0,255,0, 255), player.gameObject.transform);
             }

@@ -52,7 +52,7 @@ public class PlayerFather : MonoBehaviour
     protected float speakTime = 5f;
 
 
-    [HeaderAttribute("组件")]
+    [Header("组件")]
     protected UnityArmatureComponent anim;
     protected Rigidbody2D rb;
     protected CapsuleCollider2D coll;
@@ -70,7 +70,7 @@ public class PlayerFather : MonoBehaviour
 
     public GameObject skillThreeBG;
 
-    [HeaderAttribute("玩家动画名称")]
+    [Header("玩家动画名称")]
     // 玩家动画自定义区
     protected string IDLE = "";
     protected string MOVE = "";
@@ -83,7 +83,7 @@ public class PlayerFather : MonoBehaviour
     protected string JUMP = "";
     protected string JUMP2 = "";
 
-    [HeaderAttribute("标签")]
+    [Header("标签")]
     // 地面标签
     private LayerMask ground;
     // 开关
@@ -98,7 +98,7 @@ public class PlayerFather : MonoBehaviour
     private int attackType = 0;
     protected bool isSkill;
 
-    [HeaderAttribute("参数")]
+    [Header("参数")]
     public string player_name;
     public int level;
 
@@ -357,7 +357,7 @@ public class PlayerFather : MonoBehaviour
         if(comboNum>=beginCombo){
             // From beginCombo hits the damage multiplier grows by 0.5% per hit, e.g. 20 hits gives
             // 1.1.
-            comboMult = 1+(float)comboNum/200;
+            comboMult = 1+comboNum/200;
         }
     }
 
@@ -607,7 +607,7 @@ public class PlayerFather : MonoBehaviour
             roomManager.roomUI.redStar.Red();
         }
         // Knockback pushes away from the source on the x axis.
-        if ((new Vector3(tra.position.x - transform.position.x,tra.position.y - transform.position.y,0)).x>0)
+        if (tra.position.x - transform.position.x > 0)
         {
             rb.AddForce(new Vector3(-force,high,0));
         }
@@ -698,7 +698,6 @@ public class PlayerFather : MonoBehaviour
     // 攻击伤害计算
     public int AttackHurt(float mult){
         // Truncates toward zero, e.g. power 33, mult 0.6, comboMult 1 gives 19.
-        int temp = (int)(power * mult * comboMult);
-        return temp;
+        return (int)(power * mult * comboMult);
     }
 }
