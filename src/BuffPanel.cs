@@ -28,15 +28,15 @@ public class BuffPanel : BaseUI
         buff3text = transform.Find("buff3/Text").GetComponent<Text>();
         // The lambdas read the buff fields at click time, so a reroll changes what each button
         // grants.
-        bind.GetUI<Button>(0).onClick.AddListener(() => { CB(buff1); });
-        bind.GetUI<Button>(1).onClick.AddListener(() => { CB(buff2); });
-        bind.GetUI<Button>(2).onClick.AddListener(() => { CB(buff3); });
+        bind.GetUI<Button>(0).onClick.AddListener(() => { ChooseBuff(buff1); });
+        bind.GetUI<Button>(1).onClick.AddListener(() => { ChooseBuff(buff2); });
+        bind.GetUI<Button>(2).onClick.AddListener(() => { ChooseBuff(buff3); });
         bind.GetUI<Button>(3).onClick.AddListener(AgainBuff);
     }
     private void OnEnable()
     {
         NewBuff();
-        // Pauses the game while the panel is open. CB sets timeScale back to 1.
+        // Pauses the game while the panel is open. ChooseBuff sets timeScale back to 1.
         Time.timeScale = 0;
     }
     /// <summary>
@@ -135,7 +135,7 @@ public class BuffPanel : BaseUI
 
         Debug.Log("sss");
     }
-    private void CB(Vector2 buff)
+    private void ChooseBuff(Vector2 buff)
     {
         Time.timeScale = 1f;
         if (buffCount < maxBuffCount)

@@ -97,7 +97,7 @@ public class Enemy : MonoBehaviour
         {
             return;
         }
-        // abs is shared state. MoveAndAttack reads the value computed here, and the ghost's AT
+        // abs is shared state. MoveAndAttack reads the value computed here, and the ghost's Shoot
         // reads whatever Direction last stored.
         abs = new Vector3(killTra.position.x - transform.position.x, killTra.position.y - transform.position.y, 1);
         // Only a player within attackY vertically is chased. Otherwise the enemy keeps patrolling.

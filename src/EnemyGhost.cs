@@ -40,11 +40,11 @@ public class EnemyGhost : EnemyFather
             isAttack = true;
             Direction();
             StartCoroutine(StopTimer(1));
-            Invoke("AT", 0.25f);
+            Invoke("Shoot", 0.25f);
             attackCountdown = Random.Range(4, 8);
         }
     }
-    private void AT()
+    private void Shoot()
     {
         PointEnemyBall a = Instantiate(enemyBall, transform).GetComponent<PointEnemyBall>();
         a.Power = power;

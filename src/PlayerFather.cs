@@ -244,7 +244,7 @@ public class PlayerFather : MonoBehaviour
     {
         // The hit colliders are wired 0.05 s later, so attackColl and the skill colliders are null
         // if an attack fires in the first frames.
-        Invoke("SS", 0.05f);
+        Invoke("SetAttackColls", 0.05f);
         ground = LayerMask.GetMask("Ground");
         rb = GetComponent<Rigidbody2D>();
         anim = transform.GetChild(0).GetComponent<UnityArmatureComponent>();
@@ -260,7 +260,7 @@ public class PlayerFather : MonoBehaviour
         cSave = comboNum;
     }
 
-    void SS(){
+    void SetAttackColls(){
        attackColl = transform.Find("attackColl").gameObject.AddComponent<PlayerAttack>();
        skillOneColl = transform.Find("skillOneColl").gameObject.AddComponent<PlayerAttack>();
        skillTwoColl = transform.Find("skillTwoColl").gameObject.AddComponent<PlayerAttack>();

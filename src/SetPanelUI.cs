@@ -21,7 +21,7 @@ public class SetPanelUI : BaseUI
          });
 
         bind.GetUI<Button>(2).onClick.AddListener(GameManager.instance.SaveDataByBin);
-        bind.GetUI<Button>(1).onClick.AddListener(C);
+        bind.GetUI<Button>(1).onClick.AddListener(OnResetClick);
         bind.GetUI<Button>(0).onClick.AddListener(delegate ()
          {
              UIManager.instance.CloseUI("SetPanelUI", true); ;
@@ -35,7 +35,7 @@ public class SetPanelUI : BaseUI
    /// Reset needs three clicks; the first two only count down with a tip. After the reset the app
    /// quits, and the count is not restored while the panel lives.
    /// </summary>
-   public void C()
+   public void OnResetClick()
     {
         GameManager.instance.Play(0,0,1,false);
         Cnum--;
